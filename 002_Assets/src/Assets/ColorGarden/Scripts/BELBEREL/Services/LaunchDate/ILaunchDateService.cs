@@ -1,0 +1,9 @@
+using System;
+
+namespace ColorGarden.Initialization.Service.LaunchDate
+{
+    public interface ILaunchDateService
+    {
+        DateTime FirstLaunchDate { get; }
+    }
+}

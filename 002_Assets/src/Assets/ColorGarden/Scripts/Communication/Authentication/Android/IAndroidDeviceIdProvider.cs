@@ -1,0 +1,7 @@
+namespace ColorGarden.Communication.Authentication.Android
+{
+    public interface IAndroidDeviceIdProvider
+    {
+        string GetAndroidId();
+    }
+}

@@ -1,0 +1,17 @@
+using Game.BELBEREL_Engine.Scripts.Common;
+
+namespace ColorGarden.Lobby.Views.Popups
+{
+    public interface ICheatPopup : IPopup
+    {
+        float EnergyRespawnTime { get; }
+        int EnergyRewardCount { get; }
+        int EnergyCap { get; }
+        int InitHarvestingPerMin { get; }
+        int HarvestingPerStar { get; }
+        float HarvestingOfflineRateTi { get; }
+        float HarvestingRewardPeriod { get; }
+        float HarvestingUpdateUI { get; }
+        int StartNewUserCoins { get; }
+    }
+}

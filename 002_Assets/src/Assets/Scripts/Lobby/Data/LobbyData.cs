@@ -1,0 +1,8 @@
+namespace ColorGarden.Lobby
+{   
+    public class LobbyData
+    {
+        public LobbyState LobbyState { get; set; }
+        public bool Reload { get; set; } = false;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace ColorGarden.Notification.Settings
+{
+	[System.Serializable]
+	public class LocalNotificationSettings
+	{
+		public LocalNotificationType Type;
+		public List<NotificationMessage> Messages;
+	}
+}

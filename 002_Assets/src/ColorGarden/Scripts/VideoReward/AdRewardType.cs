@@ -1,0 +1,9 @@
+namespace ColorGarden.VideoReward
+{
+    public enum AdRewardType
+    {
+        Coins,
+        Energy,
+        Interstitial
+    }
+}

@@ -1,0 +1,6 @@
+namespace ColorGarden.TileBuilder
+{
+    public class TileBuilderResult
+    {
+    }
+}

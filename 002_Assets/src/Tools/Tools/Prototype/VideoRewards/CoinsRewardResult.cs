@@ -1,0 +1,7 @@
+using Infra.AdVideoReward;
+
+namespace ColorGarden.VideoReward {
+    public class CoinsRewardResult: IVideoRewardResult {
+        public float CoinsRewardValue { get; set; }
+    }
+}

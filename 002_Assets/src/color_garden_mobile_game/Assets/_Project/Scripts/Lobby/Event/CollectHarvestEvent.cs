@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ColorGarden.Lobby.Event
+{
+    public class CollectHarvestEvent
+    {
+        public CollectHarvestEvent() { }
+    }
+}

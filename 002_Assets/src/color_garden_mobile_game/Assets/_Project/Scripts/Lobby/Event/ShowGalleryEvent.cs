@@ -1,0 +1,12 @@
+namespace ColorGarden.Lobby.Event
+{
+    public class ShowGalleryEvent
+    {
+        public bool Visible { get; private set; }
+
+        public ShowGalleryEvent(bool value)
+        {
+            Visible = value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ColorGarden.Lobby.Event
+{
+    public class ShowPaymentPageEvent
+    {
+        public ShowPaymentPageEvent() { }
+    }
+}
