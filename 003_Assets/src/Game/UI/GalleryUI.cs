@@ -13,7 +13,7 @@ using Game.BELBEREL_Engine.Scripts.Data;
 using Game.Scripts.Model;
 using Game.Scripts.UI.GameTopPanel;
 
-public class GalleryUI : MonoSingleton<GalleryUI>, IGalleryView
+public class GalleryUI : MonoSingleton<GalleryUI>, IGalleryView, IVipPopupEvent
 {
     private const float TimeBetweenTileCreation = 0.03f;
     

@@ -66,6 +66,7 @@ namespace ColorGarden.Lobby.Controllers
             _debugPanel.OnEnergyButtonClicked += DebugPanelOnEnergyButtonClicked;
             _debugPanel.OnVipButtonClicked += DebugPanelOnVipButtonClicked;
             _debugPanel.OnExpButtonClicked += DebugPanelOnExpButtonClicked;
+            _debugPanel.OnCheatButtonClicked += DebugPanelOnCheatButtonClicked;
             _debugPanel.OnProxyStateChanged += DebugPanelOnProxyStateChanged;
         }
 
@@ -78,6 +79,7 @@ namespace ColorGarden.Lobby.Controllers
             _debugPanel.OnEnergyButtonClicked -= DebugPanelOnEnergyButtonClicked;
             _debugPanel.OnVipButtonClicked -= DebugPanelOnVipButtonClicked;
             _debugPanel.OnExpButtonClicked -= DebugPanelOnExpButtonClicked;
+            _debugPanel.OnCheatButtonClicked -= DebugPanelOnCheatButtonClicked;
             _debugPanel.OnProxyStateChanged -= DebugPanelOnProxyStateChanged;
         }
 
@@ -132,6 +134,11 @@ namespace ColorGarden.Lobby.Controllers
         private void DebugPanelOnExpButtonClicked()
         {
             _userModel.AddStars(ExpDebugAmount);
+        }
+
+        private void DebugPanelOnCheatButtonClicked()
+        {
+            this.CreateAndAddController<CheatPopupController, Results.PopupControllerResult>(_topPanel.GameResourcesConfig);
         }
     }
 }

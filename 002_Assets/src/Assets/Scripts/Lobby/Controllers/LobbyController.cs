@@ -57,7 +57,7 @@ namespace ColorGarden.Lobby.Controllers
                 return;
             }
 
-            if (_data.LobbyState == LobbyState.Start)
+            if (_data.LobbyState == LobbyState.StartApp)
             {
                 _audioManager.PlaySound("Background", "", PlayType.Music, true);
             }

@@ -12,7 +12,7 @@ namespace Infra.Communication.Strategy
         Task<T> RetryOnException<T, TException>(Func<Task<T>> funcOfTask, Func<TException, Task> funcOnException,
             T defaultValue, CancellationToken cancellationToken, int maximumRetries = 1) where TException : Exception;
 
-        Task<T> RetryOnAuthException<T, TException>(Func<Task<T>> funcOfTask, T defaultValue,
+        Task<T> RetryOnAuthException<T, TException>(Func<Task<T>> funcOfTask, T defaultValue = default,
             CancellationToken cancellationToken = default, int maximumRetries = 1) where TException : Exception;
     }
 }

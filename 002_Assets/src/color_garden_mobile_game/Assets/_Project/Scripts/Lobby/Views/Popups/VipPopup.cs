@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Game.BELBEREL_Engine.Scripts.Common;
 using Infra.AudioManager;
 using TMPro;
@@ -22,6 +23,8 @@ namespace ColorGarden.Lobby.Views.Popups
         [Header("Configurations")]
         [SerializeField]
         private VipSubscriptionConfig _vipSubscriptionConfig;
+
+        [Inject] private PurchaseStoreConfig _purchaseStoreConfig;
 
         [SerializeField]
         private Color _gradient;
@@ -89,6 +92,7 @@ namespace ColorGarden.Lobby.Views.Popups
             _subscribeButton.onClick.AddListener(() => 
                 {
                     _viewAudioManager?.PlaySound("ButtonClicked", "", PlayType.Play, false);
+                    PurchaseStore.Buy(_purchaseStoreConfig.Products.First(p => p.RewardType == RewardType.Vip));
                 });
         }
 

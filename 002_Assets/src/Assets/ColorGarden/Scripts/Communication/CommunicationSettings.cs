@@ -1,0 +1,10 @@
+using System;
+
+namespace ColorGarden.Communication
+{
+    [Serializable]
+    public class CommunicationSettings
+    {
+        public string BaseUrl;
+    }
+}

@@ -1,0 +1,8 @@
+namespace ColorGarden.Communication.Communicators
+{
+    public enum ServerCommunicator
+    {
+        Login,
+        UserData
+    }
+}

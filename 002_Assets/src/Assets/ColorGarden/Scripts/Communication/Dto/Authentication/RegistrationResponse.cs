@@ -1,0 +1,7 @@
+namespace ColorGarden.Dto.Authentication
+{
+    public class RegistrationResponse
+    {
+        public string LoginToken;
+    }
+}

@@ -1,0 +1,6 @@
+namespace ColorGarden.Dto.PlayerData
+{
+    public class SetPlayerDataResponse
+    {
+    }
+}

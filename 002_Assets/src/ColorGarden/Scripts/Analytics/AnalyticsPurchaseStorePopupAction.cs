@@ -1,0 +1,8 @@
+namespace ColorGarden
+{
+    public enum AnalyticsPurchaseStorePopupAction
+    {
+        Shown,
+        Closed
+    }
+}

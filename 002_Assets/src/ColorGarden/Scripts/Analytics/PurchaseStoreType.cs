@@ -1,0 +1,8 @@
+namespace ColorGarden
+{
+    public enum PurchaseStoreType
+    {
+        Regular,
+        VIP
+    }
+}

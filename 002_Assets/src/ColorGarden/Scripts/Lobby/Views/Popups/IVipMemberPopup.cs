@@ -1,0 +1,6 @@
+namespace ColorGarden.Lobby.Views.Popups
+{
+    public interface IVipMemberPopup : IPopup
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ColorGarden
+{
+    public enum RewardType
+    {
+        Coins,
+        Energy,
+        Vip
+    }
+}

@@ -1,0 +1,11 @@
+using Game.BELBEREL_Engine.Scripts.Common;
+
+namespace ColorGarden.Lobby.Views
+{
+    public interface IBottomPanelView : IView
+    {
+        IBottomPanelButtons Buttons { get; }
+
+        void UpdateLobbyButtons(bool isLobby);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ColorGarden.TileBuilder
+{
+    public interface IPhotoshootHelper
+    {
+        string SavePhotoForSharing();
+    }
+}

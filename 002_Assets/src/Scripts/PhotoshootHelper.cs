@@ -1,0 +1,17 @@
+using System.IO;
+using UnityEngine;
+
+namespace ColorGarden.TileBuilder
+{
+    public class PhotoshootHelper : MonoBehaviour, IPhotoshootHelper
+    {
+        private const string PhotoFileName = "ColorGardenTile.png";
+
+        public string SavePhotoForSharing()
+        {
+            var path = Path.Combine(Application.persistentDataPath, PhotoFileName);
+            ScreenCapture.CaptureScreenshot(path);
+            return path;
+        }
+    }
+}

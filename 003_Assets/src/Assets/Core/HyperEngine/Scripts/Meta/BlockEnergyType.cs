@@ -1,0 +1,9 @@
+namespace Assets.Core.HyperEngine.Scripts.Meta
+{
+    public enum BlockEnergyType
+    {
+        Normal,
+        Free,
+        Paid
+    }
+}

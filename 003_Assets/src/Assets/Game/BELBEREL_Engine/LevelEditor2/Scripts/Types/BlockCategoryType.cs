@@ -1,0 +1,8 @@
+namespace Assets.Game.BELBEREL_Engine.LevelEditor2.Scripts.Types
+{
+    public enum BlockCategoryType
+    {
+        Base,
+        Decoration
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Scripts.Game.Popups
+{
+    public interface IPopupManager
+    {
+        void SetFadeActive(bool isActive);
+    }
+}

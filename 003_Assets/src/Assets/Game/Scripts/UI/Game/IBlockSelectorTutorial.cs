@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Game.Scripts.UI.Game
+{
+    public interface IBlockSelectorTutorial
+    {
+        List<IBlockButtonTutorial> GetTileButtons();
+
+        void PressBlockWithId(int blockId);
+    }
+}

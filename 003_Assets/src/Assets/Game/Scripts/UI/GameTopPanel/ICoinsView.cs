@@ -1,0 +1,11 @@
+using System;
+
+namespace Game.Scripts.UI.GameTopPanel
+{
+    public interface ICoinsView
+    {
+        event Action AddMoreCoinsClicked;
+
+        event Action CollectHarvestedCoinsClicked;
+    }
+}

@@ -1,0 +1,9 @@
+using Game.Scripts.Model;
+
+namespace Assets.Scripts
+{
+    public interface IGameLogicView
+    {
+        GameModel GameModel { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Assets.Scripts
+{
+    public interface ITileManager
+    {
+        event Action MapLoaded;
+    }
+}

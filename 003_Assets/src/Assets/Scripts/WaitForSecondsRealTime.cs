@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.Scripts
+{
+    public class WaitForSecondsRealTime : WaitForSecondsRealtime
+    {
+        public WaitForSecondsRealTime(float time) : base(time)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Infra.AdVideoReward
+{
+    public interface IVideoRewardResult
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ApiCommunication.Http
+{
+    public interface IClientHttpSettings
+    {
+        TimeSpan Timeout { get; }
+    }
+}

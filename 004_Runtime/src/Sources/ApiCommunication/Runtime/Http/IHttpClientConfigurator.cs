@@ -1,0 +1,9 @@
+using System.Net.Http;
+
+namespace ApiCommunication.Http
+{
+    public interface IHttpClientConfigurator
+    {
+        void Configure(HttpClient client);
+    }
+}

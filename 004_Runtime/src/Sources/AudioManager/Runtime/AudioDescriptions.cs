@@ -1,0 +1,7 @@
+namespace Infra.AudioManager
+{
+    public static class AudioDescriptions
+    {
+        public const string UIandGameSource = "UIandGameSource";
+    }
+}

@@ -1,0 +1,6 @@
+namespace Infra.AudioManager
+{
+    public interface IAudioManager : IViewAudioManager
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Infra.AudioManager
+{
+    public interface IViewAudioRequester
+    {
+        IViewAudioManager ViewAudioManager { set; }
+    }
+}

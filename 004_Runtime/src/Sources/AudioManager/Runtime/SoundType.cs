@@ -1,0 +1,8 @@
+namespace Infra.AudioManager
+{
+    public enum SoundType
+    {
+        PopupOpen,
+        PopupClose
+    }
+}

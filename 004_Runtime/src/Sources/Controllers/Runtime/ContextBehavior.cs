@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Infra.Controllers
+{
+    public class ContextBehavior : MonoBehaviour
+    {
+    }
+}

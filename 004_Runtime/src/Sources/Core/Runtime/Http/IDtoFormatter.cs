@@ -1,0 +1,7 @@
+namespace Core.Http
+{
+    public interface IDtoFormatter
+    {
+        T Deserialize<T>(string text);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Core.Http
+{
+    public enum RequestPlacement
+    {
+        Header,
+        Body
+    }
+}

@@ -1,0 +1,7 @@
+namespace Core.Network
+{
+    public interface INetworkStatusMonitor
+    {
+        bool IsOnline { get; }
+    }
+}

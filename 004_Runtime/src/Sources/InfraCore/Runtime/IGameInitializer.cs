@@ -1,0 +1,7 @@
+namespace Infra.Core
+{
+    public interface IGameInitializer
+    {
+        void Run();
+    }
+}

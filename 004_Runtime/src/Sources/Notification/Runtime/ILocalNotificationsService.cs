@@ -1,0 +1,7 @@
+namespace Infra.Notification
+{
+    public interface ILocalNotificationsService
+    {
+        void ScheduleNotifications();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Infra.Notification
+{
+    public interface INotificationProcessor
+    {
+        void Schedule(ScheduledNotification notification);
+
+        void CancelAll();
+    }
+}

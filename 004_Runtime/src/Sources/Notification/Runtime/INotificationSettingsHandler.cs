@@ -1,0 +1,7 @@
+namespace Infra.Notification
+{
+    public interface INotificationSettingsHandler
+    {
+        bool IsNotificationsEnabled { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace XLog
+{
+    public enum LogLevel
+    {
+        Trace,
+        Debug,
+        Info,
+        Warn,
+        Error
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for the IronSource SDK's IronSourceError.
+public class IronSourceError
+{
+}

@@ -1,0 +1,28 @@
+// Stand-in for UnityEngine.Application.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static bool isEditor { get; set; }
+        public static string version { get; set; } = "1.0";
+        public static string productName { get; set; } = "Color Garden";
+        public static string persistentDataPath { get; set; } =
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ColorGarden");
+
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
+        {
+            PlayerLoop.Post(() => delegateMethod(SystemInfo.DeviceGuid, true, ""));
+            return true;
+        }
+
+        public static void OpenURL(string url) => Console.WriteLine("OpenURL: " + url);
+    }
+}

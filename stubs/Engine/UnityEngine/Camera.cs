@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.Camera: screen and world space coincide; no main camera unless the harness sets one.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public static Camera main { get; set; }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position) => position;
+        public Vector3 WorldToScreenPoint(Vector3 position) => position;
+    }
+}

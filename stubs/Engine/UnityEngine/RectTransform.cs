@@ -1,0 +1,41 @@
+// Stand-in for UnityEngine.RectTransform.
+namespace UnityEngine
+{
+    public class RectTransform : Transform
+    {
+        public enum Axis
+        {
+            Horizontal,
+            Vertical
+        }
+
+        [SerializeField] private Vector2 _anchoredPosition;
+        [SerializeField] private Vector2 _sizeDelta = new Vector2(100, 100);
+
+        public Vector2 anchoredPosition
+        {
+            get => _anchoredPosition;
+            set => _anchoredPosition = value;
+        }
+
+        public Vector2 sizeDelta
+        {
+            get => _sizeDelta;
+            set => _sizeDelta = value;
+        }
+
+        public Rect rect => new Rect(-_sizeDelta.x / 2, -_sizeDelta.y / 2, _sizeDelta.x, _sizeDelta.y);
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            if (axis == Axis.Horizontal)
+            {
+                _sizeDelta.x = size;
+            }
+            else
+            {
+                _sizeDelta.y = size;
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Screen.
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+    }
+}
