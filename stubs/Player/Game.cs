@@ -95,6 +95,7 @@ namespace Player
                     Run(float.Parse(argument, CultureInfo.InvariantCulture));
                     return "";
                 case "quit":
+                    PlayerLoop.SetFocus(false);
                     QuitRequested = true;
                     return "";
                 default:
