@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using Backend;
+using ColorGarden;
 using ColorGarden.Communication;
 using ColorGarden.Initialization;
 using ColorGarden.Installers;
@@ -37,6 +38,9 @@ namespace Player
             Application.persistentDataPath = dataFolder;
             Debug.isDebugBuild = development;
             typeof(GameInitializer).GetProperty("IsRunned", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+            typeof(PlayerProgression).GetField("_progress", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            foreach (var handlers in typeof(IronSourceEvents).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                handlers.SetValue(null, null);
 
             if (backendUrl == null)
             {

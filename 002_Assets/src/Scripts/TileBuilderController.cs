@@ -77,6 +77,8 @@ namespace ColorGarden.TileBuilder
             _gameUiManager.ExitGame();
             _gameUiManager.ShowDecorationHint(false);
             _resetPositionButtonView.SetActiveAnimated(false);
+            BlockManager.instance.BlockPointerDown -= OnBlockClicked;
+            BlockManager.instance.BlockClicked -= OnBlockClicked;
             BlockManager.instance.Show(false);
             base.OnStop();
         }

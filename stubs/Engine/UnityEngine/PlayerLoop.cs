@@ -144,6 +144,7 @@ namespace UnityEngine
             _destroyQueue.Clear();
             _context.Clear();
             PlayerPrefs.Reload();
+            IronSourceManager.instance.Deliver = true;
             Time.time = 0;
             Time.frameCount = 0;
         }
@@ -296,7 +297,15 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> ActiveRoots() => SceneManager.Roots.Where(r => r.activeInHierarchy).ToArray();
 
-        public static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+        public static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + NameOf(go);
+
+        // Same-named siblings (instantiated clones) are told apart by their index: "name", "name[1]", "name[2]"...
+        private static string NameOf(GameObject go)
+        {
+            var parent = go.transform.parent;
+            var index = parent == null ? 0 : parent._children.TakeWhile(t => t != go.transform).Count(t => t.gameObject.name == go.name);
+            return index == 0 ? go.name : go.name + "[" + index + "]";
+        }
 
         public static GameObject Find(string path)
         {
@@ -314,7 +323,7 @@ namespace UnityEngine
 
         private static GameObject Find(GameObject go, string[] names, int index)
         {
-            if (!go.activeInHierarchy || go.name != names[index])
+            if (!go.activeInHierarchy || NameOf(go) != names[index])
             {
                 return null;
             }

@@ -62,6 +62,7 @@ namespace Infra.AtoB
         protected void StopAnimation()
         {
             OnCompleted?.Invoke();
+            OnCompleted = null;
             StopAtoB();
 
             Complete(new ControllerResultBase(this));

@@ -1,3 +1,4 @@
+using System.Collections;
 using TMPro;
 using UnityEngine;
 
@@ -14,17 +15,29 @@ namespace ColorGarden
 
         public void SetActive(bool value)
         {
+            StopAllCoroutines();
             gameObject.SetActive(value);
         }
 
         public void SetActiveAnimated(bool value)
         {
-            gameObject.SetActive(value);
+            StopAllCoroutines();
             if (value)
             {
+                gameObject.SetActive(true);
                 transform.localScale = Vector3.zero;
                 LeanTween.scale(gameObject, Vector3.one, FadeDuration).setEaseOutCirc();
             }
+            else if (gameObject.activeSelf)
+            {
+                StartCoroutine(Hide());
+            }
+        }
+
+        private IEnumerator Hide()
+        {
+            yield return new WaitForSeconds(FadeDuration);
+            gameObject.SetActive(false);
         }
 
         private void Awake()

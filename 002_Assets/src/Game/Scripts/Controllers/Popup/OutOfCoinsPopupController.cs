@@ -164,6 +164,8 @@ namespace ColorGarden.Lobby.Controllers
         private void OnOnePeaceOfRewardReachTarget()
         {
             _currentRewardInfo.ReachedRewardsCount++;
+            if (_currentRewardInfo.ReachedRewardsCount >= _currentRewardInfo.ParticlesCount)
+                return;
             _topPanelView.UpdateCoinsAmountView(_gameManager.GetPaidCoins().Amount - _currentRewardInfo.RewardAmount + _currentRewardInfo.RewardAmount / (_currentRewardInfo.ParticlesCount - _currentRewardInfo.ReachedRewardsCount));
         }
         

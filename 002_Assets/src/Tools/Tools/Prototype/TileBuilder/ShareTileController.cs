@@ -113,6 +113,7 @@ namespace ColorGarden.TileBuilder
             paidCoins.Amount += _shareCoins;
             _topPanelView.UpdateCoinsAmount(paidCoins.Amount);
             _shareTileButton.ShareReward = 0;
+            _shareCoins = 0;
             
             _gameLogicView.GameModel.CurrentLevelState.DidShare = true;
             _gameModel.SaveTile(_gameLogicView.GameModel.CurrentLevelState);

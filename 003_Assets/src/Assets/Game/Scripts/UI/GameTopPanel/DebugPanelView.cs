@@ -47,6 +47,7 @@ namespace Game.Scripts.UI.GameTopPanel
         public void SetActive(bool value)
         {
             gameObject.SetActive(value);
+            SetPanelActive(false);
         }
 
         public void SetPanelActive(bool isActive)
