@@ -138,7 +138,7 @@ namespace ColorGarden.Tests
             manager.UpdateEnergyRVCounter(4, "map_1");
             OpenTile(session, "Tile_0_1");
             session.Click(OutOfPacks + "switchButton");
-            Assert.True(manager.GetIsNotifyMe());
+            Assert.False(manager.GetIsNotifyMe());
             session.Click(OutOfPacks + "getRewardButton");
             session.Click(Collect + "submitButton");
             Assert.True(session.Game.RunUntil(() => !session.Shows(FlyingPack), 5));
@@ -150,7 +150,7 @@ namespace ColorGarden.Tests
             OpenTile(session, "Tile_0_1");
             Assert.False(session.Game.Find(OutOfPacks + "getRewardButton").GetComponent<Button>().interactable);
             Assert.StartsWith("23:59:", session.Text(OutOfPacks + "rewardRVLabel"));
-            Assert.True(manager.GetIsNotifyMe());
+            Assert.False(manager.GetIsNotifyMe());
 
             manager.UpdateNextEnergyRVDate(DateTime.Now.AddSeconds(-1), "map_1");
             Assert.True(manager.IsEnergyRVAvailable("map_1"));

@@ -89,19 +89,19 @@ namespace ColorGarden.Tests
         }
 
         [Fact]
-        public void LosingFocusSchedulesTheNotificationsWhenTheyAreOn()
+        public void LosingFocusSchedulesTheNotificationsUnlessTheyAreOff()
         {
             using var session = new Session().ToLobby();
-            session.Do("quit");
-            Assert.Empty(AndroidNotificationCenter.ScheduledNotifications);
-
-            UnityEngine.PlayerLoop.SetFocus(true);
-            GameManager.instance.UpdateIsNotifyMe(true);
             session.Do("quit");
             var titles = string.Join(", ", AndroidNotificationCenter.ScheduledNotifications.Select(n => n.Title));
             Assert.Contains("Your garden misses you", titles);
             Assert.Contains("12 packs ready", titles);
             Assert.Contains("Your garden made", titles);
+
+            UnityEngine.PlayerLoop.SetFocus(true);
+            GameManager.instance.UpdateIsNotifyMe(false);
+            session.Do("quit");
+            Assert.Empty(AndroidNotificationCenter.ScheduledNotifications);
         }
 
         private static void ColourOneBlockAndLeave(Session session, string tile)

@@ -15,7 +15,7 @@ namespace Assets.Core.HyperEngine.Scripts.Meta
         public double HarvestingCoinsBonus;
         public int HarvestingRVCounter;
         public DateTime HarvestingRVDay;
-        public bool IsNotifyMe;
+        public bool IsNotifyMe = true;
         public bool IsRateUsShown;
         public Dictionary<string, TileState> TileStates = new Dictionary<string, TileState>();
         public Dictionary<string, MapRVProgress> MapsRV = new Dictionary<string, MapRVProgress>();
