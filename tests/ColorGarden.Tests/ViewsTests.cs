@@ -134,15 +134,15 @@ namespace ColorGarden.Tests
             using var session = new Session();
             var info = new ProxyInfoProvider();
             var proxy = new ProxyService(new PlayerPrefsLocalStorage(), info);
-            proxy.EnableProxy(true, "10.0.0.5");
-            Assert.Equal((true, "http://10.0.0.5:8888/"), (info.IsProxyActive, info.ProxyUri.ToString()));
+            proxy.EnableProxy(true, "127.0.0.2");
+            Assert.Equal((true, "http://127.0.0.2:8888/"), (info.IsProxyActive, info.ProxyUri.ToString()));
 
             var restored = new ProxyInfoProvider();
             new ProxyService(new PlayerPrefsLocalStorage(), restored).Initialize(default);
             Assert.Equal(info.ProxyUri, restored.ProxyUri);
 
-            proxy.EnableProxy(false, "10.0.0.5");
-            Assert.Equal((false, null, "10.0.0.5"), (info.IsProxyActive, info.ProxyUri, proxy.Ip));
+            proxy.EnableProxy(false, "127.0.0.2");
+            Assert.Equal((false, null, "127.0.0.2"), (info.IsProxyActive, info.ProxyUri, proxy.Ip));
             proxy.EnableProxy(true, "");
             Assert.False(proxy.Enabled || info.IsProxyActive);
         }
