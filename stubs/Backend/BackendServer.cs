@@ -14,11 +14,11 @@ namespace Backend
 {
     public class BackendServer
     {
-        public const int BadRequest = 1000;
-        public const int InvalidSessionToken = 1001;
-        public const int SessionTokenExpired = 1002;
-        public const int InvalidLoginToken = 1003;
-        public const int InvalidRefreshToken = 1004;
+        private const int BadRequest = 1000;
+        private const int InvalidSessionToken = 1001;
+        private const int SessionTokenExpired = 1002;
+        private const int InvalidLoginToken = 1003;
+        private const int InvalidRefreshToken = 1004;
 
         private const string SessionTokenField = "sessionToken";
 
@@ -33,19 +33,15 @@ namespace Backend
 
         public string Url { get; private set; }
 
-        public BackendServer(TimeSpan sessionLifetime, string dataFolder = null)
+        public BackendServer(TimeSpan sessionLifetime, string dataFolder)
         {
             _sessionLifetime = sessionLifetime;
+            Directory.CreateDirectory(dataFolder);
+            _usersFile = Path.Combine(dataFolder, "backend-users.json");
 
-            if (dataFolder != null)
+            if (File.Exists(_usersFile))
             {
-                Directory.CreateDirectory(dataFolder);
-                _usersFile = Path.Combine(dataFolder, "backend-users.json");
-
-                if (File.Exists(_usersFile))
-                {
-                    _users = JsonConvert.DeserializeObject<List<BackendUser>>(File.ReadAllText(_usersFile));
-                }
+                _users = JsonConvert.DeserializeObject<List<BackendUser>>(File.ReadAllText(_usersFile));
             }
         }
 
@@ -126,9 +122,7 @@ namespace Backend
                 try
                 {
                     var body = string.IsNullOrWhiteSpace(text) ? new JObject() : JObject.Parse(text);
-                    var sessionToken = context.Request.Headers[SessionTokenField]
-                                       ?? context.Request.QueryString[SessionTokenField]
-                                       ?? (string)body[SessionTokenField];
+                    var sessionToken = context.Request.Headers[SessionTokenField] ?? (string)body[SessionTokenField];
                     (status, answer) = Dispatch(route, body, sessionToken);
                 }
                 catch (JsonException exception)
@@ -173,7 +167,7 @@ namespace Backend
 
         private (int, JObject) Register(string deviceId)
         {
-            var user = string.IsNullOrEmpty(deviceId) ? null : _users.FirstOrDefault(u => u.DeviceId == deviceId);
+            var user = _users.FirstOrDefault(u => u.DeviceId == deviceId);
 
             if (user == null)
             {
@@ -188,7 +182,7 @@ namespace Backend
 
         private (int, JObject) Login(string loginToken)
         {
-            var user = _users.FirstOrDefault(u => loginToken != null && u.LoginToken == loginToken);
+            var user = _users.FirstOrDefault(u => u.LoginToken == loginToken);
             return user == null ? Error(401, InvalidLoginToken, "Unknown login token") : IssueSession(user);
         }
 
@@ -232,10 +226,7 @@ namespace Backend
 
         private void Save()
         {
-            if (_usersFile != null)
-            {
-                File.WriteAllText(_usersFile, JsonConvert.SerializeObject(_users, Formatting.Indented));
-            }
+            File.WriteAllText(_usersFile, JsonConvert.SerializeObject(_users, Formatting.Indented));
         }
     }
 }

@@ -26,8 +26,6 @@ namespace Player
 {
     public class Game : IDisposable
     {
-        private const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
         private readonly BackendServer _backend;
         private readonly List<ScriptableObject> _assets = new List<ScriptableObject>();
 
@@ -51,9 +49,9 @@ namespace Player
             BackendUrl = backendUrl;
 
             new ProjectContext(CreateProjectInstallers());
-            SceneManager.RegisterScene(0, "Init", _ => BuildScene("Init", null, Scenes.Init));
-            SceneManager.RegisterScene(1, "Loader", _ => BuildScene("Loader", typeof(LoaderSceneContextInstaller), Scenes.Loader));
-            SceneManager.RegisterScene(2, "Game", _ => BuildScene("Game", typeof(GameSceneContextInstaller), Scenes.Game));
+            SceneManager.RegisterScene(0, () => BuildScene("Init", null, Scenes.Init));
+            SceneManager.RegisterScene(1, () => BuildScene("Loader", typeof(LoaderSceneContextInstaller), Scenes.Loader));
+            SceneManager.RegisterScene(2, () => BuildScene("Game", typeof(GameSceneContextInstaller), Scenes.Game));
         }
 
         public string BackendUrl { get; }
@@ -208,7 +206,7 @@ namespace Player
             var asset = ScriptableObject.CreateInstance<T>();
             SetFields(asset, values);
             PlayerLoop.FillSceneData(asset);
-            _assets.AddRange(SerializedFields(asset).Select(field => field.GetValue(asset)).OfType<ScriptableObject>());
+            _assets.AddRange(PlayerLoop.SerializedFields(asset).Select(field => field.GetValue(asset)).OfType<ScriptableObject>());
             return asset;
         }
 
@@ -277,7 +275,7 @@ namespace Player
 
         private void Wire(Component component, List<Component> sceneComponents)
         {
-            foreach (var field in SerializedFields(component).Where(field => field.GetValue(component) == null))
+            foreach (var field in PlayerLoop.SerializedFields(component).Where(field => field.GetValue(component) == null))
             {
                 var named = Descendant(component.transform, field.Name.TrimStart('_'));
                 if (named != null && field.FieldType == typeof(GameObject))
@@ -312,19 +310,7 @@ namespace Player
         private static void SetFields(object target, params object[] values)
         {
             foreach (var value in values)
-                SerializedFields(target).First(field => field.FieldType.IsInstanceOfType(value)).SetValue(target, value);
-        }
-
-        private static IEnumerable<FieldInfo> SerializedFields(object target)
-        {
-            for (var type = target.GetType(); type != null && type.Assembly != typeof(UnityEngine.Object).Assembly; type = type.BaseType)
-            {
-                foreach (var field in type.GetFields(FieldFlags | BindingFlags.DeclaredOnly))
-                {
-                    if (!field.IsStatic && (field.IsPublic || field.IsDefined(typeof(SerializeFieldAttribute))))
-                        yield return field;
-                }
-            }
+                PlayerLoop.SerializedFields(target).First(field => field.FieldType.IsInstanceOfType(value)).SetValue(target, value);
         }
 
         private static System.Type FindType(string name)

@@ -8,7 +8,5 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         private protected readonly List<Delegate> _listeners = new List<Delegate>();
-
-        public void RemoveAllListeners() => _listeners.Clear();
     }
 }

@@ -1,24 +1,13 @@
 // Stand-in for UnityEngine.SceneManagement.Scene.
-using System.Linq;
-
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(int buildIndex, string name)
+        internal Scene(int buildIndex)
         {
             this.buildIndex = buildIndex;
-            this.name = name;
         }
 
         public int buildIndex { get; }
-        public string name { get; }
-        public bool isLoaded => SceneManager.IsLoaded(buildIndex);
-
-        public GameObject[] GetRootGameObjects()
-        {
-            var index = buildIndex;
-            return SceneManager.Roots.Where(r => r._sceneIndex == index).ToArray();
-        }
     }
 }

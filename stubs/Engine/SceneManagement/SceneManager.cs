@@ -11,16 +11,16 @@ namespace UnityEngine.SceneManagement
         internal const int DontDestroyOnLoadIndex = -2;
         internal const int PrefabIndex = -3;
 
-        private static readonly Dictionary<int, (string Name, Action<Scene> Build)> _registered = new Dictionary<int, (string, Action<Scene>)>();
+        private static readonly Dictionary<int, Action> _registered = new Dictionary<int, Action>();
         private static readonly List<int> _loaded = new List<int>();
         private static int _active = NoSceneIndex;
         private static int? _building;
 
         internal static readonly List<GameObject> Roots = new List<GameObject>();
 
-        public static void RegisterScene(int buildIndex, string name, Action<Scene> build) => _registered[buildIndex] = (name, build);
+        public static void RegisterScene(int buildIndex, Action build) => _registered[buildIndex] = build;
 
-        public static Scene GetActiveScene() => GetScene(_active);
+        public static Scene GetActiveScene() => new Scene(_active);
 
         public static void LoadScene(int sceneBuildIndex)
         {
@@ -74,7 +74,7 @@ namespace UnityEngine.SceneManagement
             _building = buildIndex;
             try
             {
-                _registered[buildIndex].Build(GetScene(buildIndex));
+                _registered[buildIndex]();
             }
             finally
             {
@@ -93,14 +93,6 @@ namespace UnityEngine.SceneManagement
             {
                 _active = _loaded.Count > 0 ? _loaded[0] : NoSceneIndex;
             }
-        }
-
-        internal static bool IsLoaded(int buildIndex) => _loaded.Contains(buildIndex) || buildIndex == DontDestroyOnLoadIndex;
-
-        internal static Scene GetScene(int buildIndex)
-        {
-            var name = _registered.TryGetValue(buildIndex, out var entry) ? entry.Name : buildIndex == DontDestroyOnLoadIndex ? "DontDestroyOnLoad" : null;
-            return new Scene(buildIndex, name);
         }
 
         internal static void AddRoot(GameObject go) => AddRoot(go, _building ?? _active);

@@ -14,11 +14,7 @@ namespace UnityEngine.UI
 
         [SerializeField] private ButtonClickedEvent _onClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick
-        {
-            get => _onClick;
-            set => _onClick = value;
-        }
+        public ButtonClickedEvent onClick => _onClick;
 
         public void OnPointerClick(PointerEventData eventData)
         {

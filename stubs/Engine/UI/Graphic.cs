@@ -12,11 +12,7 @@ namespace UnityEngine.UI
             set => _color = value;
         }
 
-        public Material material
-        {
-            get => _material ?? (_material = new Material());
-            set => _material = value;
-        }
+        public Material material => _material ?? (_material = new Material());
 
         public RectTransform rectTransform => (RectTransform)transform;
     }

@@ -16,23 +16,9 @@ namespace UnityEngine.UI
         [SerializeField] private float _value;
         [SerializeField] private SliderEvent _onValueChanged = new SliderEvent();
 
-        public float minValue
-        {
-            get => _minValue;
-            set => _minValue = value;
-        }
-
-        public float maxValue
-        {
-            get => _maxValue;
-            set => _maxValue = value;
-        }
-
-        public SliderEvent onValueChanged
-        {
-            get => _onValueChanged;
-            set => _onValueChanged = value;
-        }
+        public float minValue => _minValue;
+        public float maxValue => _maxValue;
+        public SliderEvent onValueChanged => _onValueChanged;
 
         public float value
         {

@@ -8,14 +8,14 @@ namespace UnityEngine
     {
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static bool isEditor { get; set; }
-        public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "Color Garden";
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static bool isEditor => false;
+        public static string version => "1.0";
+        public static string productName => "Color Garden";
         public static string persistentDataPath { get; set; } =
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "ColorGarden");
 
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
         {

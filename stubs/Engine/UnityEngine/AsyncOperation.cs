@@ -20,13 +20,10 @@ namespace UnityEngine
         public float progress { get; internal set; }
         public bool isDone { get; private set; }
 
-        public event Action<AsyncOperation> completed;
-
         internal void Complete()
         {
             progress = 1;
             isDone = true;
-            completed?.Invoke(this);
         }
 
         internal static void StepAll()

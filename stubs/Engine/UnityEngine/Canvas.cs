@@ -6,16 +6,7 @@ namespace UnityEngine
         [SerializeField] private RenderMode _renderMode;
         [SerializeField] private Camera _worldCamera;
 
-        public RenderMode renderMode
-        {
-            get => _renderMode;
-            set => _renderMode = value;
-        }
-
-        public Camera worldCamera
-        {
-            get => _worldCamera;
-            set => _worldCamera = value;
-        }
+        public RenderMode renderMode => _renderMode;
+        public Camera worldCamera => _worldCamera;
     }
 }

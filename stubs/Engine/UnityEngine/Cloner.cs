@@ -60,7 +60,7 @@ namespace UnityEngine
                 var copy = (Component)Activator.CreateInstance(component.GetType(), true);
                 copy.gameObject = go;
                 go._components.Add(copy);
-                Lifecycle.Register(copy);
+                Lifecycle.Components.Add(copy);
                 map[component] = copy;
             }
             foreach (var child in source.transform._children)

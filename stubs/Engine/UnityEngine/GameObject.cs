@@ -12,10 +12,6 @@ namespace UnityEngine
         internal bool _activeSelf = true;
         internal int _sceneIndex = SceneManager.PrefabIndex;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -47,18 +43,7 @@ namespace UnityEngine
         public bool activeInHierarchy => _activeSelf && !_destroyed
             && (transform.parent == null ? _sceneIndex != SceneManager.PrefabIndex : transform.parent.gameObject.activeInHierarchy);
 
-        public Scene scene
-        {
-            get
-            {
-                var root = transform;
-                while (root.parent != null)
-                {
-                    root = root.parent;
-                }
-                return SceneManager.GetScene(root.gameObject._sceneIndex);
-            }
-        }
+        internal int RootSceneIndex => transform.parent == null ? _sceneIndex : transform.parent.gameObject.RootSceneIndex;
 
         public void SetActive(bool value)
         {
@@ -85,7 +70,7 @@ namespace UnityEngine
             var component = (Component)Activator.CreateInstance(componentType, true);
             component.gameObject = this;
             _components.Add(component);
-            Lifecycle.Register(component);
+            Lifecycle.Components.Add(component);
             if (activeInHierarchy)
             {
                 Lifecycle.Wake(component);
@@ -97,9 +82,7 @@ namespace UnityEngine
         public Component GetComponent(Type type) => _components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => _components.OfType<T>().ToArray();
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var result = new List<T>();
             Collect(this, includeInactive, result);

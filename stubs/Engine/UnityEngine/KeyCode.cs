@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
-        Escape = 27,
         Alpha1 = 49,
         Alpha2 = 50,
         Alpha3 = 51,

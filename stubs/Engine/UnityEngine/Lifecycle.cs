@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<Component> Components = new List<Component>();
         internal static readonly List<MonoBehaviour> PendingStart = new List<MonoBehaviour>();
 
-        internal static MethodInfo FindMessage(Type type, string message, int arity)
+        private static MethodInfo FindMessage(Type type, string message, int arity)
         {
             return _methods.GetOrAdd((type, message, arity), key =>
             {
@@ -61,11 +61,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Register(Component component)
-        {
-            Components.Add(component);
-        }
-
         internal static void Wake(Component component)
         {
             if (component._destroyed)
@@ -77,7 +72,7 @@ namespace UnityEngine
                 component._awoken = true;
                 Send(component, "Awake");
             }
-            if (component is Behaviour behaviour && behaviour.enabled && !component._enabledState && component.gameObject.activeInHierarchy && !component._destroyed)
+            if (component is Behaviour behaviour && behaviour.enabled && !component._enabledState && component.gameObject.activeInHierarchy)
             {
                 component._enabledState = true;
                 Send(component, "OnEnable");

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Object: engine objects with Unity's destroyed-equals-null comparison.
-using System;
-using System.Linq;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -38,8 +36,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => Cloner.Instantiate(original, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Cloner.Instantiate(original, parent, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => Cloner.Instantiate(original, parent, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Cloner.Instantiate(original, null, (position, rotation));
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Cloner.Instantiate(original, parent, (position, rotation));
 
         public static void Destroy(Object obj)
@@ -59,7 +55,5 @@ namespace UnityEngine
             }
             go._sceneIndex = SceneManager.DontDestroyOnLoadIndex;
         }
-
-        public static T FindObjectOfType<T>() where T : Object => Lifecycle.Components.OfType<T>().FirstOrDefault(c => ((Component)(object)c).gameObject.activeInHierarchy);
     }
 }

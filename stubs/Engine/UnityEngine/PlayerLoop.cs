@@ -15,23 +15,18 @@ namespace UnityEngine
     public static class PlayerLoop
     {
         private const float RealtimeFrame = 1f / 60;
+        private const float SimulatedFrame = 0.1f;
         private const int MaxDataDepth = 6;
         private const int BlankArrayLength = 2;
 
         private static readonly MainThreadContext _context = new MainThreadContext();
         private static readonly List<Object> _destroyQueue = new List<Object>();
 
-        public static SynchronizationContext Context => _context;
-
-        public static void Install()
-        {
-            _context.MainThreadId = Environment.CurrentManagedThreadId;
-            SynchronizationContext.SetSynchronizationContext(_context);
-        }
+        public static void Install() => SynchronizationContext.SetSynchronizationContext(_context);
 
         public static void Tick(float deltaTime)
         {
-            if (SynchronizationContext.Current != _context || Environment.CurrentManagedThreadId != _context.MainThreadId)
+            if (SynchronizationContext.Current != _context)
             {
                 Install();
             }
@@ -41,12 +36,13 @@ namespace UnityEngine
             AsyncOperation.StepAll();
             foreach (var behaviour in Lifecycle.PendingStart.ToArray())
             {
-                if (behaviour._destroyed || behaviour.isActiveAndEnabled)
+                if (behaviour._destroyed)
                 {
                     Lifecycle.PendingStart.Remove(behaviour);
                 }
-                if (!behaviour._destroyed && behaviour.isActiveAndEnabled && !behaviour._started)
+                else if (behaviour.isActiveAndEnabled)
                 {
+                    Lifecycle.PendingStart.Remove(behaviour);
                     behaviour._started = true;
                     Lifecycle.Send(behaviour, "Start");
                 }
@@ -67,15 +63,15 @@ namespace UnityEngine
             }
         }
 
-        public static void Advance(float seconds, float deltaTime = 0.1f)
+        public static void Advance(float seconds)
         {
-            for (var elapsed = 0f; elapsed < seconds; elapsed += deltaTime)
+            for (var elapsed = 0f; elapsed < seconds; elapsed += SimulatedFrame)
             {
-                Tick(deltaTime);
+                Tick(SimulatedFrame);
             }
         }
 
-        public static bool RunUntil(Func<bool> condition, float timeoutSeconds = 10, float deltaTime = 0.1f)
+        public static bool RunUntil(Func<bool> condition, float timeoutSeconds)
         {
             var clock = Stopwatch.StartNew();
             while (!condition())
@@ -84,7 +80,7 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                Tick(deltaTime);
+                Tick(SimulatedFrame);
                 Thread.Sleep(1);
             }
             return true;
@@ -116,13 +112,11 @@ namespace UnityEngine
 
         public static void Post(Action action) => _context.Post(_ => action(), null);
 
-        public static void Send(Action action) => _context.Send(_ => action(), null);
-
         public static void SetFocus(bool hasFocus)
         {
             foreach (var component in Lifecycle.Components.ToArray())
             {
-                if (component._enabledState && !component._destroyed)
+                if (component._enabledState)
                 {
                     Lifecycle.Send(component, "OnApplicationFocus", hasFocus);
                     Lifecycle.Send(component, "OnApplicationPause", !hasFocus);
@@ -161,7 +155,7 @@ namespace UnityEngine
         {
             foreach (var component in Lifecycle.Components.ToArray())
             {
-                if (component._started && component._enabledState && !component._destroyed && Lifecycle.FindMessage(component.GetType(), message, 0) != null)
+                if (component._started && component._enabledState)
                 {
                     Lifecycle.Send(component, message);
                 }
@@ -193,23 +187,30 @@ namespace UnityEngine
             {
                 return;
             }
+            foreach (var field in SerializedFields(target))
+            {
+                var value = field.GetValue(target);
+                var isPrefab = isAsset || owner == null || field.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+                if (value == null)
+                {
+                    field.SetValue(target, Blank(field.FieldType, field.Name.TrimStart('_'), owner, isPrefab, depth));
+                }
+                else if (IsDataClass(field.FieldType))
+                {
+                    FillFields(value, owner, isAsset, depth + 1);
+                }
+            }
+        }
+
+        public static IEnumerable<FieldInfo> SerializedFields(object target)
+        {
             for (var type = target.GetType(); type != null && type.Assembly != typeof(Object).Assembly; type = type.BaseType)
             {
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Cloner.IsSerialized(field))
+                    if (Cloner.IsSerialized(field))
                     {
-                        continue;
-                    }
-                    var value = field.GetValue(target);
-                    var isPrefab = isAsset || owner == null || field.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
-                    if (value == null)
-                    {
-                        field.SetValue(target, Blank(field.FieldType, field.Name.TrimStart('_'), owner, isPrefab, depth));
-                    }
-                    else if (IsDataClass(field.FieldType))
-                    {
-                        FillFields(value, owner, isAsset, depth + 1);
+                        yield return field;
                     }
                 }
             }
@@ -340,12 +341,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static bool Click(string path)
-        {
-            var go = Find(path);
-            return go != null && Click(go);
         }
 
         public static bool Click(GameObject go)

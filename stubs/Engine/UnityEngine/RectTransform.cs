@@ -24,7 +24,7 @@ namespace UnityEngine
             set => _sizeDelta = value;
         }
 
-        public Rect rect => new Rect(-_sizeDelta.x / 2, -_sizeDelta.y / 2, _sizeDelta.x, _sizeDelta.y);
+        public Rect rect => new Rect { width = _sizeDelta.x };
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {

@@ -14,11 +14,7 @@ namespace UnityEngine
         [SerializeField] private Vector3 _localEulerAngles;
         [SerializeField] private Vector3 _localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get => _parent;
-            set => SetParent(value);
-        }
+        public Transform parent => _parent;
 
         public Vector3 localPosition
         {
@@ -57,9 +53,7 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
 
-        public void SetParent(Transform parent) => SetParent(parent, true);
-
-        public void SetParent(Transform parent, bool worldPositionStays)
+        public void SetParent(Transform parent)
         {
             if (_parent == parent)
             {
@@ -67,7 +61,7 @@ namespace UnityEngine
             }
             var go = gameObject;
             var wasActive = go.activeInHierarchy;
-            var sceneIndex = go.scene.buildIndex;
+            var sceneIndex = go.RootSceneIndex;
             if (_parent == null)
             {
                 SceneManager.RemoveRoot(go);
@@ -87,6 +81,5 @@ namespace UnityEngine
             }
             Lifecycle.OnHierarchyActiveChanged(go, wasActive);
         }
-
     }
 }

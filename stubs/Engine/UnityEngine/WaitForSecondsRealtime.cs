@@ -3,30 +3,13 @@ namespace UnityEngine
 {
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        private float _waitUntil = -1;
+        private readonly float _waitUntil;
 
         public WaitForSecondsRealtime(float time)
         {
-            waitTime = time;
+            _waitUntil = Time.realtimeSinceStartup + time;
         }
 
-        public float waitTime { get; set; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (_waitUntil < 0)
-                {
-                    _waitUntil = Time.realtimeSinceStartup + waitTime;
-                }
-                if (Time.realtimeSinceStartup < _waitUntil)
-                {
-                    return true;
-                }
-                _waitUntil = -1;
-                return false;
-            }
-        }
+        public override bool keepWaiting => Time.realtimeSinceStartup < _waitUntil;
     }
 }

@@ -13,12 +13,6 @@ namespace Zenject
             _info = info;
         }
 
-        public ConcreteIdBinderGeneric<TContract> WithId(object id)
-        {
-            _info.Id = id;
-            return this;
-        }
-
         public ConcreteIdBinderGeneric<TContract> ToSelf()
             => this;
 

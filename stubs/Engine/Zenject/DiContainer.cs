@@ -32,10 +32,7 @@ namespace Zenject
             => _bindings.RemoveAll(binding => binding.Key == typeof(TContract));
 
         public T Resolve<T>()
-            => (T)Resolve(typeof(T));
-
-        public object Resolve(Type type)
-            => Resolve(type, null);
+            => (T)Resolve(typeof(T), null);
 
         public T Instantiate<T>()
             => (T)Instantiate(typeof(T));

@@ -14,9 +14,6 @@ namespace Zenject
 
         public void Run()
         {
-            if (Container != null)
-                return;
-
             Container = new DiContainer(ProjectContext.Instance.Container);
             _registry = Container.Resolve<SceneContextRegistry>();
             _registry.Add(this);
@@ -27,10 +24,7 @@ namespace Zenject
             Container.ResolveNonLazy();
         }
 
-        private void Awake()
-            => Run();
-
         private void OnDestroy()
-            => _registry?.Remove(this);
+            => _registry.Remove(this);
     }
 }

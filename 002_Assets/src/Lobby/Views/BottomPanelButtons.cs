@@ -36,7 +36,7 @@ namespace ColorGarden.Lobby.Views
 
         private void OnButtonClicked(Action clicked)
         {
-            ViewAudioManager?.PlaySound("ButtonClicked", "", PlayType.OneShot, false);
+            ViewAudioManager?.PlaySound("ButtonClicked");
             clicked?.Invoke();
         }
     }

@@ -87,7 +87,7 @@ namespace ColorGarden.Lobby.Views
 
         private void HandleProductClick(PurchaseStoreProduct product)
         {
-            ViewAudioManager?.PlaySound("ButtonClicked", "", PlayType.OneShot, false);
+            ViewAudioManager?.PlaySound("ButtonClicked");
             Buy(product, isPaid =>
             {
                 if (!isPaid)
@@ -106,7 +106,7 @@ namespace ColorGarden.Lobby.Views
 
         private void HandleCloseButtonClick()
         {
-            ViewAudioManager?.PlaySound("ButtonClicked", "", PlayType.OneShot, false);
+            ViewAudioManager?.PlaySound("ButtonClicked");
             Close();
         }
 

@@ -72,8 +72,7 @@ namespace Assets.Scripts
 
         public bool ReduceRequirementOfType(int blockId, int layer)
         {
-            var remaining = --_remainingBlocks[(blockId, layer)];
-            return remaining == 0;
+            return --_remainingBlocks[(blockId, layer)] == 0;
         }
 
         public bool IsCompletedBlock(int blockId, int layer)

@@ -1,5 +1,4 @@
 using System;
-using ColorGarden;
 using Game.BELBEREL_Engine.Scripts.Common;
 using Game.BELBEREL_Engine.Scripts.Data;
 using Game.Scripts.Model;
@@ -20,8 +19,7 @@ namespace Assets.Scripts
         public void NavigateWorld(NavigationButtonSign direction)
         {
             var maps = GameModel.GameData.maps;
-            var current = GameModel.CurrentMapDescription == null ? 0 : maps.IndexOf(GameModel.CurrentMapDescription);
-            var index = (current + (int)direction + maps.Count) % maps.Count;
+            var index = (maps.IndexOf(GameModel.CurrentMapDescription) + (int)direction + maps.Count) % maps.Count;
             GameModel.LoadWorld(maps[index].id);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Assets.Core.HyperEngine.Scripts.Meta;
 using ColorGarden;
 using Game.BELBEREL_Engine.Scripts.Common;
@@ -84,56 +85,56 @@ namespace Assets.Scripts
 
         public int GetCoinsRVCounter(string mapId)
         {
-            return GetAvailableRV(mapId).CoinsRVCounter;
+            return GetRV(Progress.CoinsRV, mapId).Counter;
         }
 
         public void UpdateCoinsRVCounter(int value, string mapId)
         {
-            GetRV(mapId).CoinsRVCounter = value;
+            GetRV(Progress.CoinsRV, mapId).Counter = value;
             PlayerProgression.SavePlayerProgress();
         }
 
         public void UpdateNextCoinsRVDate(DateTime date, string mapId)
         {
-            GetRV(mapId).NextCoinsRVDate = date;
+            GetRV(Progress.CoinsRV, mapId).NextDate = date;
             PlayerProgression.SavePlayerProgress();
         }
 
         public DateTime GetNextRVCoinsDate(string mapId)
         {
-            return GetAvailableRV(mapId).NextCoinsRVDate;
+            return GetRV(Progress.CoinsRV, mapId).NextDate;
         }
 
         public bool IsCoinsRVAvailable(string mapId)
         {
-            return GetAvailableRV(mapId).NextCoinsRVDate == DateTime.MinValue;
+            return GetNextRVCoinsDate(mapId) == DateTime.MinValue;
         }
 
         public int GetEnergyRVCounter(string mapId)
         {
-            return GetAvailableRV(mapId).EnergyRVCounter;
+            return GetRV(Progress.EnergyRV, mapId).Counter;
         }
 
         public void UpdateEnergyRVCounter(int value, string mapId)
         {
-            GetRV(mapId).EnergyRVCounter = value;
+            GetRV(Progress.EnergyRV, mapId).Counter = value;
             PlayerProgression.SavePlayerProgress();
         }
 
         public void UpdateNextEnergyRVDate(DateTime date, string mapId)
         {
-            GetRV(mapId).NextEnergyRVDate = date;
+            GetRV(Progress.EnergyRV, mapId).NextDate = date;
             PlayerProgression.SavePlayerProgress();
         }
 
         public DateTime GetNextRVEnergyDate(string mapId)
         {
-            return GetAvailableRV(mapId).NextEnergyRVDate;
+            return GetRV(Progress.EnergyRV, mapId).NextDate;
         }
 
         public bool IsEnergyRVAvailable(string mapId)
         {
-            return GetAvailableRV(mapId).NextEnergyRVDate == DateTime.MinValue;
+            return GetNextRVEnergyDate(mapId) == DateTime.MinValue;
         }
 
         public bool GetIsNotifyMe()
@@ -196,31 +197,19 @@ namespace Assets.Scripts
             }
         }
 
-        private MapRVProgress GetRV(string mapId)
+        // The callers only count up and set the next date: the day's limit lapses here.
+        private static MapRVProgress GetRV(Dictionary<string, MapRVProgress> maps, string mapId)
         {
-            if (!Progress.MapsRV.TryGetValue(mapId, out var rv))
+            if (!maps.TryGetValue(mapId, out var rv))
             {
                 rv = new MapRVProgress();
-                Progress.MapsRV[mapId] = rv;
+                maps[mapId] = rv;
             }
 
-            return rv;
-        }
-
-        private MapRVProgress GetAvailableRV(string mapId)
-        {
-            var rv = GetRV(mapId);
-            var now = DateTime.Now;
-            if (rv.NextCoinsRVDate != DateTime.MinValue && now >= rv.NextCoinsRVDate)
+            if (rv.NextDate != DateTime.MinValue && DateTime.Now >= rv.NextDate)
             {
-                rv.CoinsRVCounter = 0;
-                rv.NextCoinsRVDate = DateTime.MinValue;
-            }
-
-            if (rv.NextEnergyRVDate != DateTime.MinValue && now >= rv.NextEnergyRVDate)
-            {
-                rv.EnergyRVCounter = 0;
-                rv.NextEnergyRVDate = DateTime.MinValue;
+                rv.Counter = 0;
+                rv.NextDate = DateTime.MinValue;
             }
 
             return rv;

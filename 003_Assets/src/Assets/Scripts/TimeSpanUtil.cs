@@ -6,7 +6,7 @@ namespace Assets.Scripts
     {
         public static string GetFormattedTime(TimeSpan time)
         {
-            return string.Format("{0:00}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
+            return $"{(int)time.TotalHours:00}:{time.Minutes:00}:{time.Seconds:00}";
         }
     }
 }

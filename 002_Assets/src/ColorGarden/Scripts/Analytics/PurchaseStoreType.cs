@@ -2,7 +2,6 @@ namespace ColorGarden
 {
     public enum PurchaseStoreType
     {
-        Regular,
         VIP
     }
 }

@@ -43,7 +43,7 @@ namespace ColorGarden
 
         public static void SavePlayerProgress()
         {
-            if (_progress != null && _progress.CachedId > 0 && !PlayerPrefs.HasKey(nameof(PlayerProgressData)))
+            if (_progress?.CachedId > 0 && !PlayerPrefs.HasKey(nameof(PlayerProgressData)))
             {
                 _progress = CreateNewProgress();
             }

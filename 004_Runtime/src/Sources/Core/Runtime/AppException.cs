@@ -4,7 +4,7 @@ namespace Core
 {
     public class AppException : Exception
     {
-        public AppException(string message, Exception innerException = null) : base(message, innerException)
+        public AppException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }

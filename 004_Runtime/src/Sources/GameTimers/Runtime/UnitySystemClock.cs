@@ -21,25 +21,16 @@ namespace Infra.GameTimers
 
         public void StartStopWatch()
         {
-            _elapsedSeconds = 0f;
-            _lastUpdateSeconds = 0f;
-
-            if (_host == null)
-            {
-                _host = new GameObject(nameof(UnitySystemClock));
-                Object.DontDestroyOnLoad(_host);
-                _host.AddComponent<UnitySystemClockBehaviour>().Updated += OnFrameUpdated;
-            }
+            _host = new GameObject(nameof(UnitySystemClock));
+            Object.DontDestroyOnLoad(_host);
+            _host.AddComponent<UnitySystemClockBehaviour>().Updated += OnFrameUpdated;
         }
 
         public void Release()
         {
-            OnUpdated = null;
-
             if (_host != null)
             {
                 Object.Destroy(_host);
-                _host = null;
             }
         }
 

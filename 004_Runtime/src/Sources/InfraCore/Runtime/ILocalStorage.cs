@@ -9,7 +9,5 @@ namespace Infra.Core
         void SetData<T>(T data);
 
         void SetData<T>(string key, T data);
-
-        void ClearData<T>();
     }
 }

@@ -2,6 +2,5 @@ namespace Infra.Notification
 {
     public interface ILocalNotificationsService
     {
-        void ScheduleNotifications();
     }
 }

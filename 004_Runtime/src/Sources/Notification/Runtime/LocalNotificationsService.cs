@@ -37,7 +37,7 @@ namespace Infra.Notification
             return Task.CompletedTask;
         }
 
-        public void ScheduleNotifications()
+        private void ScheduleNotifications()
         {
             _notificationProcessor.CancelAll();
 

@@ -23,7 +23,7 @@ namespace XLog
 
         public void Info(string message) => Write(LogLevel.Info, null, message, null);
 
-        public void Warn(string message, Exception exception = null) => Write(LogLevel.Warn, null, message, exception);
+        public void Warn(string message) => Write(LogLevel.Warn, null, message, null);
 
         public void Warn(LogGroup group, string message, Exception exception = null) => Write(LogLevel.Warn, group, message, exception);
 

@@ -7,8 +7,6 @@ namespace ColorGarden.Communication
         public const int BadRequest = 1000;
         public const int InvalidSessionToken = 1001;
         public const int SessionTokenExpired = 1002;
-        public const int InvalidLoginToken = 1003;
-        public const int InvalidRefreshToken = 1004;
 
         public static readonly HashSet<int> AuthErrors = new HashSet<int> { InvalidSessionToken, SessionTokenExpired };
     }

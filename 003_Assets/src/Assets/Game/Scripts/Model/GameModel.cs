@@ -115,26 +115,13 @@ namespace Game.Scripts.Model
 
         public float CalculateStarProgression()
         {
-            var all = 0;
-            var colored = 0;
-            for (int y = 0; y < CurrenLevelData.Height; y++)
-            {
-                foreach (var coord in GetLayerBlocks(y, CurrenLevelData))
-                {
-                    all++;
-                    if (CurrentLevelState.IsBlockColored(coord))
-                    {
-                        colored++;
-                    }
-                }
-            }
-
-            return all == 0 ? 1f : (float)colored / all;
+            var blocks = GetTileBlocks(CurrenLevelData).ToList();
+            return (float)blocks.Count(CurrentLevelState.IsBlockColored) / blocks.Count;
         }
 
         public void UpdateEarnedStarsAndHarvesting(int stars)
         {
-            var rewards = CurrenLevelData.HarvestingRewards ?? Array.Empty<int>();
+            var rewards = CurrenLevelData.HarvestingRewards;
             for (int star = CurrentLevelState.EarnedStars + 1; star <= stars && star <= rewards.Length; star++)
             {
                 UserProgression.HarvestingCoinsBonus += rewards[star - 1];
@@ -153,12 +140,7 @@ namespace Game.Scripts.Model
 
             var coins = UserProgression.GameWealth.PaidCoins.Amount;
             var manager = new RecommendedStarsManager { RecommendStarsWay = new FullRecommendedStars(coins, tile.DecorationCost) };
-            var remainingDecorations = 0;
-            for (int y = TileMapData.DECORATION_HEIGHT; y < tile.Height; y++)
-            {
-                remainingDecorations += GetLayerBlocks(y, tile).Count(c => !state.IsBlockColored(c));
-            }
-
+            var remainingDecorations = GetTileBlocks(tile).Count(c => c.y >= TileMapData.DECORATION_HEIGHT && !state.IsBlockColored(c));
             manager.ExecuteRecommendWay(remainingDecorations);
             if (manager.RecommendedStarsAmount > 0)
             {
@@ -166,7 +148,7 @@ namespace Game.Scripts.Model
             }
 
             var firstDecorationLayer = GetLayerBlocks(TileMapData.DECORATION_HEIGHT, tile).ToList();
-            var toHalf = (firstDecorationLayer.Count + 1) / 2 - firstDecorationLayer.Count(state.IsBlockColored);
+            var toHalf = firstDecorationLayer.Count / 2 - firstDecorationLayer.Count(state.IsBlockColored);
             manager.RecommendStarsWay = new SecondRecommendedStar(coins, tile.DecorationCost);
             manager.ExecuteRecommendWay(Math.Max(0, toHalf));
             return manager.RecommendedStarsAmount;
@@ -174,18 +156,7 @@ namespace Game.Scripts.Model
 
         public Dictionary<int, int> GetMissingBlocks(TileState state, TileMapData tile)
         {
-            var missing = new Dictionary<int, int>();
-            for (int y = 0; y < tile.Height; y++)
-            {
-                foreach (var coord in GetLayerBlocks(y, tile).Where(c => !state.IsBlockColored(c)))
-                {
-                    var id = tile.GetBlockId(coord);
-                    missing.TryGetValue(id, out var count);
-                    missing[id] = count + 1;
-                }
-            }
-
-            return missing;
+            return GetTileBlocks(tile).Where(c => !state.IsBlockColored(c)).GroupBy(tile.GetBlockId).ToDictionary(g => g.Key, g => g.Count());
         }
 
         public void SaveTile(TileState state)
@@ -202,6 +173,11 @@ namespace Game.Scripts.Model
         public void SetUserData(PlayerProgressData data)
         {
             PlayerProgression.SetPlayerProgress(data);
+        }
+
+        private static IEnumerable<Vector3Int> GetTileBlocks(TileMapData tile)
+        {
+            return Enumerable.Range(0, tile.Height).SelectMany(y => GetLayerBlocks(y, tile));
         }
 
         private static IEnumerable<Vector3Int> GetLayerBlocks(int y, TileMapData tile)

@@ -32,14 +32,7 @@ namespace ApiCommunication.Network
 
         public RpcAddress WithParameter(string name, string value)
         {
-            var parameters = new Dictionary<string, string>();
-
-            foreach (var parameter in Parameters)
-            {
-                parameters[parameter.Key] = parameter.Value;
-            }
-
-            parameters[name] = value;
+            var parameters = new Dictionary<string, string>(Parameters) { [name] = value };
 
             return new RpcAddress(ServerCommunicator, MethodName, RequestPlacement, HttpMethod, parameters)
             {

@@ -21,7 +21,7 @@ namespace ColorGarden.Communication.RequestConveyor
         {
             if (!_networkStatusMonitor.IsOnline)
             {
-                throw new NoInternetException($"No internet connection for {rpc.MethodName}", null);
+                throw new NoInternetException($"No internet connection for {rpc.MethodName}");
             }
 
             return await next(rpc);

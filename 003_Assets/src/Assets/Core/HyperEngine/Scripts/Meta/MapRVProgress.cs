@@ -5,9 +5,7 @@ namespace Assets.Core.HyperEngine.Scripts.Meta
     [Serializable]
     public class MapRVProgress
     {
-        public int CoinsRVCounter;
-        public DateTime NextCoinsRVDate = DateTime.MinValue;
-        public int EnergyRVCounter;
-        public DateTime NextEnergyRVDate = DateTime.MinValue;
+        public int Counter;
+        public DateTime NextDate = DateTime.MinValue;
     }
 }

@@ -18,6 +18,7 @@ namespace Assets.Core.HyperEngine.Scripts.Meta
         public bool IsNotifyMe = true;
         public bool IsRateUsShown;
         public Dictionary<string, TileState> TileStates = new Dictionary<string, TileState>();
-        public Dictionary<string, MapRVProgress> MapsRV = new Dictionary<string, MapRVProgress>();
+        public Dictionary<string, MapRVProgress> CoinsRV = new Dictionary<string, MapRVProgress>();
+        public Dictionary<string, MapRVProgress> EnergyRV = new Dictionary<string, MapRVProgress>();
     }
 }

@@ -6,10 +6,8 @@ using UnityEngine.UI;
 
 namespace Game.BELBEREL_Engine.Scripts.Common
 {
-    public class ShareButton : MonoBehaviour, IShareTileButton
+    public class ShareButton : UIAppearance, IShareTileButton
     {
-        private const float AppearDuration = 0.3f;
-
         [SerializeField]
         private Button _button;
 
@@ -30,21 +28,6 @@ namespace Game.BELBEREL_Engine.Scripts.Common
         public bool IsInteractable
         {
             set => _button.interactable = value;
-        }
-
-        public void SetActive(bool value)
-        {
-            gameObject.SetActive(value);
-        }
-
-        public void SetActiveAnimated(bool value)
-        {
-            gameObject.SetActive(value);
-            if (value)
-            {
-                transform.localScale = Vector3.zero;
-                LeanTween.scale(gameObject, Vector3.one, AppearDuration).setEaseOutCirc();
-            }
         }
 
         private void Awake()

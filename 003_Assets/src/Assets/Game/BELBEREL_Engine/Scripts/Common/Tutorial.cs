@@ -2,7 +2,7 @@ namespace Game.BELBEREL_Engine.Scripts.Common
 {
     public class Tutorial : MonoSingleton<Tutorial>
     {
-        public bool IsInTutorial { get; private set; }
+        public bool IsInTutorial { get; }
 
         protected override void InternalInit()
         {

@@ -8,6 +8,16 @@ namespace Game.BELBEREL_Engine.Scripts.Common
         [SerializeField]
         private float _duration = 0.3f;
 
+        public void SetActive(bool value)
+        {
+            Show(value, false);
+        }
+
+        public void SetActiveAnimated(bool value)
+        {
+            Show(value);
+        }
+
         public void Show(bool show, bool animated = true)
         {
             StopAllCoroutines();

@@ -72,7 +72,6 @@ namespace Game.Scripts.UI.GameTopPanel
             _expButton.onClick.AddListener(() => OnExpButtonClicked?.Invoke());
             _cheatButton.onClick.AddListener(() => OnCheatButtonClicked?.Invoke());
             _proxyButton.onClick.AddListener(HandleProxyButtonClick);
-            SetPanelActive(false);
         }
 
         private void HandleProxyButtonClick()

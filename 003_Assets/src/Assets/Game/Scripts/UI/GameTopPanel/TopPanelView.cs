@@ -187,8 +187,7 @@ namespace Game.Scripts.UI.GameTopPanel
             }
 
             _lockedMapId = null;
-            HandleLockedMap();
-            GameUIManager.instance.IsNextWorldAvailable = NextUnlockWorld != null;
+            SetStars(_userModel.StarsCollected);
         }
     }
 }

@@ -1,15 +1,9 @@
-// Stand-in for the AppsFlyer attribution SDK (AppsFlyerSDK): an install id kept per install, and organic conversion data called back on start.
+// Stand-in for the AppsFlyer attribution SDK's AppsFlyer: an install id kept per install, and organic conversion data called back on start.
 using System;
 using UnityEngine;
 
 namespace AppsFlyerSDK
 {
-    public interface IAppsFlyerConversionData
-    {
-        void onConversionDataSuccess(string conversionData);
-        void onConversionDataFail(string error);
-    }
-
     public static class AppsFlyer
     {
         private const string IdKey = "AppsFlyerSDK.Id";
