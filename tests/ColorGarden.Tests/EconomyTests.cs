@@ -76,8 +76,15 @@ namespace ColorGarden.Tests
             session.Game.Run(0.1f);
             Assert.Equal("+10", session.Text(Top + "Coins/harvestText"));
             session.Click(Top + "Coins/collectButton");
+            session.Click(Harvest + "watchAdAndMultiplyButton");
+            Assert.True(session.Game.RunUntil(() => !session.Shows(Harvest)));
+            Assert.Equal("584", session.Text(Top + "Coins/coinsText"));
+
+            Progress.GameWealth.PaidCoins.LastAccumulationCoinsDate = DateTime.Now.AddHours(-1);
+            session.Game.Run(0.1f);
+            session.Click(Top + "Coins/collectButton");
             session.Click(Harvest + "collectButton");
-            Assert.Equal("574", session.Text(Top + "Coins/coinsText"));
+            Assert.Equal("594", session.Text(Top + "Coins/coinsText"));
             Assert.Equal("+0", session.Text(Top + "Coins/harvestText"));
         }
 

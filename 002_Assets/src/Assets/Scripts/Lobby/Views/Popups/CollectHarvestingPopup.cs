@@ -27,9 +27,7 @@ namespace ColorGarden.Lobby.Views.Popups
         void Awake()
         {
             AddEventHandlersToButtons();
-            if (Application.platform != RuntimePlatform.IPhonePlayer)
-                IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
-            else
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
                 IronSourceEvents.onRewardedVideoAdClosedEvent += RewardedVideoAdClosedEvent;
         }
 
@@ -67,7 +65,11 @@ namespace ColorGarden.Lobby.Views.Popups
         void PopupOnRewardButtonClick()
         {
             if (IronSource.Agent.isRewardedVideoAvailable())
+            {
+                if (Application.platform != RuntimePlatform.IPhonePlayer)
+                    IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
                 IronSource.Agent.showRewardedVideo();
+            }
             else
                 _watchAdAndMultiplyButton.enabled = false;
         }
