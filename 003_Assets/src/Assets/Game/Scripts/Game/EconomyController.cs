@@ -27,7 +27,7 @@ namespace Game.Scripts.Game
         private BlockEnergy Energy => Progress.GameWealth.BlockEnergy;
         private PaidCoins Coins => Progress.GameWealth.PaidCoins;
         private int VipMultiplier => Progress.IsSubscribed ? _vipConfig.VipEnergyPerDurationMultiplier : 1;
-        private int MaxEnergy => _resourcesConfig.MaxEnergyAmount * VipMultiplier;
+        public int MaxEnergy => _resourcesConfig.MaxEnergyAmount * VipMultiplier;
         private double MaxHarvestedCoins => CalculateRewardCoinsPerPeriod() * _resourcesConfig.HarvestingCoinsPeriod;
 
         public double CalculateRewardCoinsPerPeriod()

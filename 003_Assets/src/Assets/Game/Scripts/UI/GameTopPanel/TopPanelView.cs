@@ -5,6 +5,7 @@ using ColorGarden;
 using Game.BELBEREL_Engine.Scripts.Common;
 using Game.BELBEREL_Engine.Scripts.Data;
 using Game.Scripts.Data;
+using Game.Scripts.Game;
 using Game.Scripts.Model;
 using Infra.AtoB;
 using Infra.AudioManager;
@@ -17,7 +18,7 @@ namespace Game.Scripts.UI.GameTopPanel
     public class TopPanelView : MonoSingleton<TopPanelView>, ITopPanelView, IVipPopupEvent, IViewAudioRequester
     {
         [Inject] private GameResourcesConfig _gameResourcesConfig;
-        [Inject] private VipSubscriptionConfig _vipSubscriptionConfig;
+        [Inject] private EconomyController _economyController;
         [Inject] private AtoBConfiguration _atoBConfiguration;
         [Inject] private IUserModel _userModel;
         [Inject] private IGameModel _gameModel;
@@ -45,8 +46,7 @@ namespace Game.Scripts.UI.GameTopPanel
 
         public GameResourcesConfig GameResourcesConfig => _gameResourcesConfig;
 
-        public int MaxEnergyAmount => _gameResourcesConfig.MaxEnergyAmount *
-                                      (_userModel.IsVIPSubscribed ? _vipSubscriptionConfig.VipEnergyPerDurationMultiplier : 1);
+        public int MaxEnergyAmount => _economyController.MaxEnergy;
 
         public string BlockBoxTimerValue => _blockBox.TimeValue;
 
