@@ -37,8 +37,6 @@ namespace Player
             Debug.isDebugBuild = development;
             typeof(GameInitializer).GetProperty("IsRunned", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             typeof(PlayerProgression).GetField("_progress", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            foreach (var handlers in typeof(IronSourceEvents).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-                handlers.SetValue(null, null);
 
             if (backendUrl == null)
             {

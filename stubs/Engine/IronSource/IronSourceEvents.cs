@@ -20,4 +20,15 @@ public class IronSourceEvents : MonoBehaviour
     }
 
     internal static void RaiseShowFailed() => onRewardedVideoAdShowFailedEvent?.Invoke(new IronSourceError());
+
+    internal static void Clear()
+    {
+        onRewardedVideoAdOpenedEvent = null;
+        onRewardedVideoAdClosedEvent = null;
+        onRewardedVideoAvailabilityChangedEvent = null;
+        onRewardedVideoAdStartedEvent = null;
+        onRewardedVideoAdEndedEvent = null;
+        onRewardedVideoAdRewardedEvent = null;
+        onRewardedVideoAdShowFailedEvent = null;
+    }
 }

@@ -139,6 +139,7 @@ namespace UnityEngine
             _context.Clear();
             PlayerPrefs.Reload();
             IronSourceManager.instance.Deliver = true;
+            IronSourceEvents.Clear();
             Time.time = 0;
             Time.frameCount = 0;
         }
