@@ -59,7 +59,7 @@ namespace Game.Scripts.Game
             Coins.Amount += GetHarvestedCoinsAmountPerPeriod(applyAd);
             Coins.HarvestedAmount = 0;
             PlayerProgression.SavePlayerProgress();
-            TopPanelView.instance.UpdateCoinsAmount(Coins.Amount);
+            TopPanelView.instance.UpdateCoinsAmountView(Coins.Amount);
         }
 
         public void AccumulateHarvestedCoins()
