@@ -73,12 +73,12 @@ namespace ColorGarden.Tests
             session.Click(Debug + "debugButton");
             session.Click(Debug + "panel/expButton");
             session.Click(Nav + "rightNavButton");
-            OpenTile(session, "Tile_1_0");
+            session.OpenTile("Tile_1_0");
             session.Click(OutOfPacks + "refillButton");
             Assert.Equal("5 packs", session.Text("Game/UI/Store/productsContainer/packs_small/titleText"));
             session.Click("Game/UI/Store/closeButton");
 
-            OpenTile(session, "Tile_1_0");
+            session.OpenTile("Tile_1_0");
             Assert.Equal("Get 1 pack", session.Text(OutOfPacks + "rewardRVLabel"));
             session.Click(OutOfPacks + "getRewardButton");
             Assert.Equal("1 PACK", session.Text(Collect + "amountText"));
@@ -136,7 +136,7 @@ namespace ColorGarden.Tests
             var manager = GameManager.instance;
             manager.UpdateBlockEnergyAmount(0, BlockEnergyType.Normal, "test", true);
             manager.UpdateEnergyRVCounter(4, "map_1");
-            OpenTile(session, "Tile_0_1");
+            session.OpenTile("Tile_0_1");
             session.Click(OutOfPacks + "switchButton");
             Assert.False(manager.GetIsNotifyMe());
             session.Click(OutOfPacks + "getRewardButton");
@@ -147,7 +147,7 @@ namespace ColorGarden.Tests
             Assert.Equal(5, manager.GetEnergyRVCounter("map_1"));
             Assert.InRange(manager.GetNextRVEnergyDate("map_1"), DateTime.Now.AddHours(23.9), DateTime.Now.AddHours(24));
             Assert.True(manager.IsEnergyRVAvailable("map_2"));
-            OpenTile(session, "Tile_0_1");
+            session.OpenTile("Tile_0_1");
             Assert.False(session.Game.Find(OutOfPacks + "getRewardButton").GetComponent<Button>().interactable);
             Assert.StartsWith("23:59:", session.Text(OutOfPacks + "rewardRVLabel"));
             Assert.False(manager.GetIsNotifyMe());
@@ -159,15 +159,9 @@ namespace ColorGarden.Tests
             Assert.Equal("Get 1 pack", session.Text(OutOfPacks + "rewardRVLabel"));
         }
 
-        private static void OpenTile(Session session, string tile)
-        {
-            session.Click(Tiles + tile);
-            session.Click(Spend + "submitButton");
-        }
-
         private static void Buy(Session session, string tile)
         {
-            OpenTile(session, tile);
+            session.OpenTile(tile);
             session.Click("Game/UI/TileBuilder/BackButton/backButton");
             session.Game.Run(1);
         }

@@ -38,6 +38,12 @@ namespace ColorGarden.Tests
             Game.Run(0.5f);
         }
 
+        public void OpenTile(string tile)
+        {
+            Click("Game/TileManager/tilesContainer/" + tile);
+            Click("Game/Popups/SpentEnergyForColorTile/submitButton");
+        }
+
         public Session ToLobby()
         {
             Click("Loader/TermsPopup/agreeButton");

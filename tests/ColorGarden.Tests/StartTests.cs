@@ -59,8 +59,7 @@ namespace ColorGarden.Tests
             {
                 ColourOneBlockAndLeave(first, "Tile_0_0");
                 Assert.True(first.Game.RunUntil(() => first.Game.Backend.Log.Contains("set-user-data 200")));
-                first.Click("Game/TileManager/tilesContainer/Tile_0_1");
-                first.Click("Game/Popups/SpentEnergyForColorTile/submitButton");
+                first.OpenTile("Tile_0_1");
                 first.Click("Game/UI/TileBuilder/BackButton/backButton");
             }
 
@@ -106,8 +105,7 @@ namespace ColorGarden.Tests
 
         private static void ColourOneBlockAndLeave(Session session, string tile)
         {
-            session.Click("Game/TileManager/tilesContainer/" + tile);
-            session.Click("Game/Popups/SpentEnergyForColorTile/submitButton");
+            session.OpenTile(tile);
             session.Click("Game/UI/TileBuilder/BlockSelector/blockButtonContainer/blockButtonPrefab(Clone)");
             session.Click("Game/BlockManager/blocksContainer/Block_0_0_0");
             session.Click("Game/UI/TileBuilder/BackButton/backButton");

@@ -29,8 +29,7 @@ namespace ColorGarden.Tests
         private static Session OpenTile(string tile)
         {
             var session = new Session().ToLobby();
-            session.Click("Game/TileManager/tilesContainer/Tile_" + tile);
-            session.Click("Game/Popups/SpentEnergyForColorTile/submitButton");
+            session.OpenTile("Tile_" + tile);
             return session;
         }
 

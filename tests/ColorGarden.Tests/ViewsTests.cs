@@ -61,8 +61,7 @@ namespace ColorGarden.Tests
             session.Click("Game/UI/BottomPanel/buttons/settingsButton");
             Assert.False(session.Shows("Game/UI/SettingsPopup"));
 
-            session.Click("Game/TileManager/tilesContainer/Tile_0_0");
-            session.Click("Game/Popups/SpentEnergyForColorTile/submitButton");
+            session.OpenTile("Tile_0_0");
             session.Click("Game/UI/TileBuilder/BackButton/backButton");
             session.Click("Game/UI/SettingsPopup/rateUsPanel/laterButton");
             Assert.False(session.Shows("Game/UI/SettingsPopup"));
