@@ -33,6 +33,8 @@ namespace ColorGarden.Tests
             session.Click("Game/UI/WorldNavigationBar/rightNavButton");
             Assert.True(session.Game.RunUntil(() => session.Text("Game/UI/WorldNavigationBar/worldTitle") == "Meadow" && session.Shows(GalleryTile + "[1]/button")));
             Assert.Equal(2, session.Game.Find(Gallery + "gridContainer").transform.childCount);
+            session.Click(GalleryTile + "/button");
+            Assert.False(session.Shows("Game/Popups/SpentEnergyForColorTile"));
             session.Click("Game/UI/WorldNavigationBar/leftNavButton");
 
             session.WaitFor(GalleryTile + "[3]/lock");

@@ -111,12 +111,17 @@ namespace ColorGarden.Tests
 
             http.Status = HttpStatusCode.Unauthorized;
             http.Answer = "{\"errorCode\":1002,\"message\":\"m\"}";
-            var error = await Assert.ThrowsAsync<ApiResponseException>(() => manager.Send<object>(
-                new RpcAddress(ServerCommunicator.Login, "refresh").WithParameter("sessionToken", "t").WithExpectNonSuccessStatusCode(),
-                () => new { a = 1 }, json, "application/json"));
+            var refresh = new RpcAddress(ServerCommunicator.Login, "refresh").WithParameter("sessionToken", "t").WithExpectNonSuccessStatusCode();
+            var error = await Assert.ThrowsAsync<ApiResponseException>(() => manager.Send<object>(refresh, () => new { a = 1 }, json, "application/json"));
             Assert.Equal(1002, error.ErrorCode);
             Assert.Equal("POST {\"a\":1,\"sessionToken\":\"t\"}", $"{http.Sent.Method} {await http.Sent.Content.ReadAsStringAsync()}");
 
+            http.Status = HttpStatusCode.InternalServerError;
+            foreach (var answer in new[] { "{\"message\":\"Internal Server Error\"}", "Internal Server Error" })
+            {
+                http.Answer = answer;
+                await Assert.ThrowsAnyAsync<AppException>(() => manager.Send<object>(refresh, () => new { }, json, "application/json"));
+            }
         }
 
         [Fact]

@@ -103,6 +103,30 @@ namespace ColorGarden.Tests
             Assert.Empty(AndroidNotificationCenter.ScheduledNotifications);
         }
 
+        [Fact]
+        public void ThePlayerRunsAFrameAfterEachTypedCommandSoATapFindsTheReopenedTile()
+        {
+            const string block = "click Game/UI/TileBuilder/BlockSelector/blockButtonContainer/blockButtonPrefab(Clone)\n";
+            const string tile = "click Game/TileManager/tilesContainer/Tile_0_0\n";
+            UnityEngine.Application.persistentDataPath = Directory.CreateTempSubdirectory("colorgarden").FullName;
+            var output = new StringWriter();
+            var original = Console.Out;
+            Console.SetIn(new StringReader("wait 2\nclick Loader/TermsPopup/agreeButton\nwait 2\n" + tile + "click Game/Popups/SpentEnergyForColorTile/submitButton\n"
+                + block + "click Game/BlockManager/blocksContainer/Block_0_0_0\nclick Game/UI/TileBuilder/BackButton/backButton\nwait 2\n"
+                + tile + block + "click Game/BlockManager/blocksContainer/Block_0_0_1\ntree\n"));
+            Console.SetOut(output);
+            try
+            {
+                global::Player.Program.Main(new string[0]);
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+            Assert.Contains("Game/UI/TileBuilder/Progress/progressText \"17%\"", output.ToString());
+            Assert.DoesNotContain("label \"1\"", output.ToString());
+        }
+
         private static void ColourOneBlockAndLeave(Session session, string tile)
         {
             session.OpenTile(tile);

@@ -115,6 +115,8 @@ namespace ColorGarden.Tests
             Assert.False(session.Shows(Cheat + "submitButton"));
 
             session.Click(Debug + "panel/cheatButton");
+            Assert.Contains("FormatException", Output(() => session.Click(Cheat + "submitButton")));
+            Assert.True(session.Shows(Cheat + "submitButton"));
             foreach (var input in new[] { "respawnTI 30", "energyRewardTI 2", "energyCapTI 40", "initHarvestingPerMinTI 5", "harvestingPerStarTI 1",
                          "harvestingOfflineRateTi 0.5", "harvestingUpdateUITI 3", "harvestingPerDayPeriod 24", "startNewUserCoinsTI 900" })
                 session.Do("type " + Cheat + input);
@@ -180,6 +182,7 @@ namespace ColorGarden.Tests
             Assert.Equal("Google Play", text.GetComponent<TextAdapter>().text);
             Assert.Contains("OpenURL: https://example.org/privacy", Output(() => PlayerLoop.Click(link.gameObject)));
 
+            scaler.transform.localScale = Vector3.one * 3;
             scaler.Hit();
             session.Game.Run(0.2f);
             Assert.Equal(1f, scaler.transform.localScale.x, 3);

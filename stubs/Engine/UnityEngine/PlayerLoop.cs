@@ -355,7 +355,14 @@ namespace UnityEngine
                 {
                     foreach (var handler in handlers)
                     {
-                        handler.OnPointerClick(new PointerEventData());
+                        try
+                        {
+                            handler.OnPointerClick(new PointerEventData());
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
                     }
                     return true;
                 }

@@ -109,9 +109,9 @@ namespace Game.Scripts.UI.GameTopPanel
             _lockMapView.SetActive(isLocked);
         }
 
-        public void TryGoToTile(Vector2Int coords, bool checkMapLock)
+        public void TryGoToTile(Vector2Int coords, bool fromWorldMap)
         {
-            if (checkMapLock && _lockedMapId != null)
+            if (_lockedMapId != null)
             {
                 return;
             }

@@ -110,7 +110,7 @@ namespace ApiCommunication.API.Infra
             }
 
             var error = JObject.Parse(text);
-            return new ApiResponseException((int)error["errorCode"], $"{rpc.MethodName} failed: {error["message"]}");
+            return new ApiResponseException((int?)error["errorCode"] ?? statusCode, $"{rpc.MethodName} failed: {error["message"]}");
         }
     }
 }
