@@ -33,7 +33,7 @@ namespace Player
                     var output = game.Execute(command);
                     if (output.Length > 0)
                         Console.WriteLine(output);
-                    PlayerLoop.RunRealtime(1f / 60);
+                    PlayerLoop.RunRealtime(PlayerLoop.RealtimeFrame);
                 }
             }
         }

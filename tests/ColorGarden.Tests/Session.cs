@@ -52,6 +52,22 @@ namespace ColorGarden.Tests
             return this;
         }
 
+        public static string Output(Action action)
+        {
+            var original = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+            return output.ToString();
+        }
+
         public void Dispose() => Game.Dispose();
     }
 }

@@ -109,22 +109,12 @@ namespace ColorGarden.Tests
             const string block = "click Game/UI/TileBuilder/BlockSelector/blockButtonContainer/blockButtonPrefab(Clone)\n";
             const string tile = "click Game/TileManager/tilesContainer/Tile_0_0\n";
             UnityEngine.Application.persistentDataPath = Directory.CreateTempSubdirectory("colorgarden").FullName;
-            var output = new StringWriter();
-            var original = Console.Out;
             Console.SetIn(new StringReader("wait 2\nclick Loader/TermsPopup/agreeButton\nwait 2\n" + tile + "click Game/Popups/SpentEnergyForColorTile/submitButton\n"
                 + block + "click Game/BlockManager/blocksContainer/Block_0_0_0\nclick Game/UI/TileBuilder/BackButton/backButton\nwait 2\n"
                 + tile + block + "click Game/BlockManager/blocksContainer/Block_0_0_1\ntree\n"));
-            Console.SetOut(output);
-            try
-            {
-                global::Player.Program.Main(new string[0]);
-            }
-            finally
-            {
-                Console.SetOut(original);
-            }
-            Assert.Contains("Game/UI/TileBuilder/Progress/progressText \"17%\"", output.ToString());
-            Assert.DoesNotContain("label \"1\"", output.ToString());
+            var output = Session.Output(() => global::Player.Program.Main(new string[0]));
+            Assert.Contains("Game/UI/TileBuilder/Progress/progressText \"17%\"", output);
+            Assert.DoesNotContain("label \"1\"", output);
         }
 
         private static void ColourOneBlockAndLeave(Session session, string tile)

@@ -115,7 +115,7 @@ namespace ColorGarden.Tests
             Assert.False(session.Shows(Cheat + "submitButton"));
 
             session.Click(Debug + "panel/cheatButton");
-            Assert.Contains("FormatException", Output(() => session.Click(Cheat + "submitButton")));
+            Assert.Contains("FormatException", Session.Output(() => session.Click(Cheat + "submitButton")));
             Assert.True(session.Shows(Cheat + "submitButton"));
             foreach (var input in new[] { "respawnTI 30", "energyRewardTI 2", "energyCapTI 40", "initHarvestingPerMinTI 5", "harvestingPerStarTI 1",
                          "harvestingOfflineRateTi 0.5", "harvestingUpdateUITI 3", "harvestingPerDayPeriod 24", "startNewUserCoinsTI 900" })
@@ -163,7 +163,7 @@ namespace ColorGarden.Tests
             Assert.Equal("4", session.Text("Game/UI/TopPanel/lockMapView/starsAmount"));
 
             session.Click("Game/UI/BottomPanel/buttons/settingsButton");
-            Assert.Contains("Play 'ButtonClicked'", Output(() => session.Click("Game/UI/SettingsPopup/closeButton")));
+            Assert.Contains("Play 'ButtonClicked'", Session.Output(() => session.Click("Game/UI/SettingsPopup/closeButton")));
         }
 
         [Fact]
@@ -180,7 +180,7 @@ namespace ColorGarden.Tests
             session.Game.Run(0.2f);
             Assert.Equal((false, true), (hidden.gameObject.activeSelf, shown.gameObject.activeSelf));
             Assert.Equal("Google Play", text.GetComponent<TextAdapter>().text);
-            Assert.Contains("OpenURL: https://example.org/privacy", Output(() => PlayerLoop.Click(link.gameObject)));
+            Assert.Contains("OpenURL: https://example.org/privacy", Session.Output(() => PlayerLoop.Click(link.gameObject)));
 
             scaler.transform.localScale = Vector3.one * 3;
             scaler.Hit();
@@ -214,22 +214,6 @@ namespace ColorGarden.Tests
                 typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, value);
             gameObject.SetActive(true);
             return component;
-        }
-
-        private static string Output(Action action)
-        {
-            var original = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(original);
-            }
-            return output.ToString();
         }
     }
 }

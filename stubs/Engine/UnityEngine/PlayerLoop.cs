@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        private const float RealtimeFrame = 1f / 60;
+        public const float RealtimeFrame = 1f / 60;
         private const float SimulatedFrame = 0.1f;
         private const int MaxDataDepth = 6;
         private const int BlankArrayLength = 2;
