@@ -97,6 +97,23 @@ namespace ColorGarden.Tests
             Assert.Equal(sent, string.Join(",", tokens));
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task AnOfflineRequestIsRepeatedOnlyWhenAsked(bool repeatOnFailure)
+        {
+            var requester = new Requester(new ApiRequestManager(new UriResolver(new CommunicationSettings { BaseUrl = "http://h/api/" }), new Http(),
+                    new JsonFormatter(), new ApiLogger()), new EnableCommunicationConveyorStep(new OnlineAfterFirstCheck()),
+                new ExpiredSessionTokenRequestConveyorStep(new GameSession()), new RepeatRequestConveyorStep());
+            var call = requester.MakeRequest<object>(new RpcAddress(ServerCommunicator.UserData, "get-user-data", RequestPlacement.Header, HttpMethod.Get),
+                () => new { }, new RequestExecutionParams(repeatOnFailure), Newtonsoft.Json.JsonConvert.SerializeObject, "");
+
+            if (repeatOnFailure)
+                Assert.NotNull(await call);
+            else
+                await Assert.ThrowsAsync<NoInternetException>(() => call);
+        }
+
         [Fact]
         public async Task RequestsArePlacedAndAddressedAndErrorsMapped()
         {
@@ -114,7 +131,7 @@ namespace ColorGarden.Tests
             var refresh = new RpcAddress(ServerCommunicator.Login, "refresh").WithParameter("sessionToken", "t").WithExpectNonSuccessStatusCode();
             var error = await Assert.ThrowsAsync<ApiResponseException>(() => manager.Send<object>(refresh, () => new { a = 1 }, json, "application/json"));
             Assert.Equal(1002, error.ErrorCode);
-            Assert.Equal("POST {\"a\":1,\"sessionToken\":\"t\"}", $"{http.Sent.Method} {await http.Sent.Content.ReadAsStringAsync()}");
+            Assert.Equal("POST {\"a\":1,\"sessionToken\":\"t\"}", $"{http.Sent.Method} {http.SentBody}");
 
             http.Status = HttpStatusCode.InternalServerError;
             foreach (var answer in new[] { "{\"message\":\"Internal Server Error\"}", "Internal Server Error" })
@@ -170,14 +187,25 @@ namespace ColorGarden.Tests
             public Task<bool> Authenticate() => Task.FromResult(++Calls > 0 && Succeeds);
         }
 
+        private sealed class OnlineAfterFirstCheck : Core.Network.INetworkStatusMonitor
+        {
+            private int _checks;
+
+            public bool IsOnline => ++_checks > 1;
+        }
+
         private sealed class Http : IHttpService
         {
             public HttpRequestMessage Sent;
+            public string SentBody;
             public HttpStatusCode Status = HttpStatusCode.OK;
             public string Answer = "{}";
 
             public Task<HttpResponseMessage> Send(HttpRequestMessage request)
-                => Task.FromResult(new HttpResponseMessage(Status) { Content = new StringContent(Answer), RequestMessage = Sent = request });
+            {
+                SentBody = request.Content?.ReadAsStringAsync().Result;
+                return Task.FromResult(new HttpResponseMessage(Status) { Content = new StringContent(Answer), RequestMessage = Sent = request });
+            }
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using Assets.Core.HyperEngine.Scripts.Meta;
 using Assets.Scripts;
+using Game.BELBEREL_Engine.Scripts.Common;
 using Game.Scripts.UI.GameTopPanel;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -41,6 +44,12 @@ namespace ColorGarden.Tests
 
             session.Click(Nav + "leftNavButton");
             Assert.Equal("Garden", session.Text(Nav + "worldTitle"));
+
+            var content = session.Game.Find("Game/Panner/content").transform;
+            var panned = content.localPosition;
+            ((IEndDragHandler)session.Game.Find(Tiles + "Tile_0_0").GetComponent<TileView>()).OnEndDrag(new PointerEventData { delta = new Vector2(50, 0) });
+            session.Game.Run(1);
+            Assert.Equal(panned, content.localPosition);
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace ColorGarden.Tests
             session.Click("Game/UI/TileBuilder/ResetButton/button");
             Assert.Equal((Vector3.zero, Vector3.one), (content.localPosition, content.localScale));
 
+            Assert.Equal("V.I.P", session.Text(Button + "[1]/priceLabel"));
             session.Click(Button + "[1]");
             session.Click("Game/Popups/Vip/closeButton");
             var output = Console.Out;
@@ -188,6 +189,12 @@ namespace ColorGarden.Tests
 
             Assert.Equal((stoppedMidway ? 0 : 4, 1, !stoppedMidway), (arrived, done, result.Result.IsCompleted));
             Assert.False(session.Shows("MovingObjectContainer(Clone)"));
+
+            var canvas = new GameObject("canvas").AddComponent<Canvas>();
+            canvas.renderMode = RenderMode.WorldSpace;
+            var point = new BesierPointInput { Point = new GameObject("point").transform, Canvas = canvas };
+            point.Point.position = new Vector3(1, 2, 3);
+            Assert.Equal(point.Point.position, AtoBUtiles.CalculateSegment(point, point, new GameObject("camera").AddComponent<Camera>(), 5).PointA.Point);
         }
     }
 }

@@ -146,6 +146,9 @@ namespace ColorGarden.Tests
             Assert.Equal((false, null, "127.0.0.2"), (info.IsProxyActive, info.ProxyUri, proxy.Ip));
             proxy.EnableProxy(true, "");
             Assert.False(proxy.Enabled || info.IsProxyActive);
+            proxy.EnableProxy(true, "::1");
+            new ProxyService(new PlayerPrefsLocalStorage(), restored).Initialize(default);
+            Assert.Equal("http://[::1]:8888/", restored.ProxyUri.ToString());
         }
 
         [Fact]

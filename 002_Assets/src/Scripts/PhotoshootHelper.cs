@@ -10,7 +10,9 @@ namespace ColorGarden.TileBuilder
         public string SavePhotoForSharing()
         {
             var path = Path.Combine(Application.persistentDataPath, PhotoFileName);
-            ScreenCapture.CaptureScreenshot(path);
+            var photo = ScreenCapture.CaptureScreenshotAsTexture();
+            File.WriteAllBytes(path, photo.EncodeToPNG());
+            Destroy(photo);
             return path;
         }
     }

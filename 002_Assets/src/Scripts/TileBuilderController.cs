@@ -403,8 +403,8 @@ namespace ColorGarden.TileBuilder
             {
                 _gameLogicView.TriggerStarsPrizeReach(prizeAmount: 3 - _gameModel.CurrentLevelState.EarnedStars, tileBlockView);
                 _audioManager.PlaySound("FlyingStar", "TileBuilder", PlayType.Global, isLooped: false);
+                _earnedStarsPerPlaySession += 3 - _gameModel.CurrentLevelState.EarnedStars;
                 _gameModel.UpdateEarnedStarsAndHarvesting(3);
-                _earnedStarsPerPlaySession++;
             }
         }
 

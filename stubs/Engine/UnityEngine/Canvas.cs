@@ -6,7 +6,7 @@ namespace UnityEngine
         [SerializeField] private RenderMode _renderMode;
         [SerializeField] private Camera _worldCamera;
 
-        public RenderMode renderMode => _renderMode;
+        public RenderMode renderMode { get => _renderMode; set => _renderMode = value; }
         public Camera worldCamera => _worldCamera;
     }
 }

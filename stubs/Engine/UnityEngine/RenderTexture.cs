@@ -3,5 +3,8 @@ namespace UnityEngine
 {
     public class RenderTexture : Texture
     {
+        public RenderTexture(int width, int height, int depth)
+        {
+        }
     }
 }

@@ -118,7 +118,7 @@ namespace Infra.AtoB
 
             var oldPoint = biser.PointA.Point;
 
-            for (int i = 0; i < steps; i++)
+            for (int i = 1; i <= steps; i++)
             {
                 var newPoint = biser.EvaluatePosition((float)i / steps);
                 Debug.DrawLine(oldPoint, newPoint, Color.blue);

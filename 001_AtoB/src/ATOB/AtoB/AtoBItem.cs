@@ -15,7 +15,7 @@ namespace Infra.AtoB
 
         void ClearHolder()
         {
-            for (int i = BodyHolder.childCount - 1; i > 0; i--)
+            for (int i = BodyHolder.childCount - 1; i >= 0; i--)
             {
                 GameObject.Destroy(BodyHolder.GetChild(i).gameObject);
             }

@@ -42,7 +42,7 @@ namespace Infra.AtoB
                 case RenderMode.ScreenSpaceCamera:
                     return GetTargetPointUiCameraSpace(mainCamera, point, canvas.worldCamera, distanceFromCamera);
                 default:
-                    return Vector3.zero;
+                    return point;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Assets.Scripts
             var key = $"{mapName}_{coords.x}_{coords.y}";
             if (!_images.TryGetValue(key, out var image))
             {
-                image = new RenderTexture { name = key };
+                image = new RenderTexture(256, 256, 0) { name = key };
                 _images[key] = image;
             }
 
@@ -26,6 +26,10 @@ namespace Assets.Scripts
 
         protected override void InternalOnDestroy()
         {
+            foreach (var image in _images.Values)
+            {
+                Destroy(image);
+            }
         }
     }
 }

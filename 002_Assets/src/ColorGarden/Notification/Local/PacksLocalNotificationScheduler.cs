@@ -53,13 +53,13 @@ namespace ColorGarden.Notification.Local
 			var packsAmount = _gameModel.UserProgression?.GameWealth.BlockEnergy.Amount ?? 0;
 			Log.Trace($"Energy amount: {packsAmount}");
 
-			if (packsAmount >= maxPackAmount)
+			if (_gameModel?.UserProgression == null || packsAmount >= maxPackAmount)
 			{
 				return notifications;
 			}
 
 			var index = _localStorage.GetData<int>(LastMessageIndexKey);
-			var messageContent = Messages[index];
+			var messageContent = Messages[index % Messages.Count];
 
 			var whenToShowMessage = GetNextPacksFullTime(maxPackAmount, packsAmount);
 			Log.Trace($"time to show message: {whenToShowMessage}, message text: {messageContent.Message}");
@@ -160,7 +160,7 @@ namespace ColorGarden.Notification.Local
 		
 		private string GetMessageBody(NotificationMessage message, int maxEnergyAmount, string emojiCode)
 		{
-			if (!message.Message.Contains("{0}"))
+			if (!message.Message.Contains("{0}") && !message.Message.Contains("{1}"))
 			{
 				return message.Message;
 			}

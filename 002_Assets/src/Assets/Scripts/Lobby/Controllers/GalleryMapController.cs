@@ -45,6 +45,7 @@ namespace ColorGarden.Lobby.Controllers
 
         protected override void OnStop()
         {
+            _tileManager.MapLoaded -= TileManagerOnMapLoaded;
             _galleryView.SetActive(false);
         }
     }

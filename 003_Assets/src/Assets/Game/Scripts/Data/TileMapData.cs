@@ -101,7 +101,7 @@ namespace Game.BELBEREL_Engine.Scripts.Data
                 for (int x = 0; x < width; x++)
                     for (int y = 0; y < height; y++)
                         for (int z = 0; z < depth; z++)
-                            tileMap._blocks[x, y, z] = new BlockPlacementData(0);
+                            tileMap._blocks[x, y, z] = new BlockPlacementData(defaultBlock);
             }
             catch (Exception e)
             {

@@ -17,7 +17,7 @@ namespace ColorGarden.Communication.RequestConveyor
             RepeatRequestConveyorStep repeatStep)
         {
             _requestManager = requestManager;
-            _steps = new IRequestConveyorStep[] { repeatStep, expiredSessionTokenStep, enableCommunicationStep };
+            _steps = new IRequestConveyorStep[] { enableCommunicationStep, expiredSessionTokenStep, repeatStep };
         }
 
         public Task<T> MakeRequest<T>(RpcAddress rpc, Func<object> bodyProvider,

@@ -41,7 +41,7 @@ namespace ColorGarden.Initialization.Service
         {
             Enabled = enabled && !string.IsNullOrEmpty(ip);
             Ip = ip;
-            _proxyInfoProvider.SetProxy(Enabled, Enabled ? new Uri($"http://{ip}:{ProxyPort}") : null);
+            _proxyInfoProvider.SetProxy(Enabled, Enabled ? new UriBuilder(Uri.UriSchemeHttp, ip, ProxyPort).Uri : null);
         }
     }
 }

@@ -19,6 +19,7 @@ namespace ColorGarden.Lobby.Views.Popups
         [Header("Texts:")]
         [SerializeField] private TextMeshProUGUI _coinsAmountText;
         double _harvestingAmount;
+        bool _rewarded;
 
         public event Action Closed;
         public event Action Submitted;
@@ -29,6 +30,12 @@ namespace ColorGarden.Lobby.Views.Popups
             AddEventHandlersToButtons();
             if (Application.platform == RuntimePlatform.IPhonePlayer)
                 IronSourceEvents.onRewardedVideoAdClosedEvent += RewardedVideoAdClosedEvent;
+        }
+
+        void OnDestroy()
+        {
+            IronSourceEvents.onRewardedVideoAdClosedEvent -= RewardedVideoAdClosedEvent;
+            IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
         }
 
         public GameObject GetPopupView => gameObject;
@@ -53,21 +60,25 @@ namespace ColorGarden.Lobby.Views.Popups
 
         void RewardedVideoAdClosedEvent()
         {
-            OnSubmittedWithAd?.Invoke();
+            if (_rewarded)
+                OnSubmittedWithAd?.Invoke();
+            _rewarded = false;
         }
 
         void RewardedVideoAdRewardedEvent(IronSourcePlacement value)
         {
             IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
-            OnSubmittedWithAd?.Invoke();
+            _rewarded = Application.platform == RuntimePlatform.IPhonePlayer;
+            if (!_rewarded)
+                OnSubmittedWithAd?.Invoke();
         }
 
         void PopupOnRewardButtonClick()
         {
             if (IronSource.Agent.isRewardedVideoAvailable())
             {
-                if (Application.platform != RuntimePlatform.IPhonePlayer)
-                    IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
+                IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
+                IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewardedEvent;
                 IronSource.Agent.showRewardedVideo();
             }
             else

@@ -24,7 +24,7 @@ namespace ColorGarden.Initialization
             Initialize();
         }
 
-        private async Task Initialize()
+        private async void Initialize()
         {
             await this.CreateAndAddController<InitializeController, ControllerResultBase>();
             if (StopToken.IsCancellationRequested)

@@ -48,9 +48,7 @@ namespace Game.BELBEREL_Engine.Scripts.Common
 
         public virtual void OnEndDrag(PointerEventData eventData)
         {
-            if (Panner.instance.IsOverflowMaxDistance) return;
-
-            if (!_pointerOverNotDraggbleArea)
+            if (!Panner.instance.IsOverflowMaxDistance && !_pointerOverNotDraggbleArea)
             {
                 Panner.instance.SmoothlyEndDrag(eventData);
             }

@@ -74,16 +74,16 @@ namespace Game.BELBEREL_Engine.Scripts.Common
             base.OnPointerClick(eventData);
         }
 
-        public virtual void OnPointerEnter(PointerEventData eventData)
+        public override void OnPointerEnter(PointerEventData eventData)
         {
         }
 
-        public void OnBeginDrag(PointerEventData eventData)
+        public override void OnBeginDrag(PointerEventData eventData)
         {
             Panner.instance.StopDragCoroutine();
         }
 
-        public virtual void OnDrag(PointerEventData eventData)
+        public override void OnDrag(PointerEventData eventData)
         {
             if (Panner.instance == null)
             {
@@ -94,7 +94,7 @@ namespace Game.BELBEREL_Engine.Scripts.Common
             _isInDrag = true;
         }
 
-        public virtual void OnEndDrag(PointerEventData eventData)
+        public override void OnEndDrag(PointerEventData eventData)
         {
             _isInDrag = false;
         }

@@ -34,7 +34,7 @@ namespace ApiCommunication.API.Infra
             string contentType)
         {
             var uri = _uriResolver.Resolve(rpc);
-            var request = new HttpRequestMessage(
+            using var request = new HttpRequestMessage(
                 rpc.HttpMethod == HttpMethod.Get ? System.Net.Http.HttpMethod.Get : System.Net.Http.HttpMethod.Post, uri);
             string body = null;
 
@@ -65,6 +65,7 @@ namespace ApiCommunication.API.Infra
                 throw;
             }
 
+            using var receivedResponse = response;
             var text = await response.Content.ReadAsStringAsync();
             _logger.LogResponse(uri, (int)response.StatusCode, text);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 using ApiCommunication.Exceptions;
@@ -63,11 +64,15 @@ namespace Infra.Communication.Strategy
             CancellationToken cancellationToken, 
             int maximumRetries = 1) where TException : Exception
         {
-            return RetryOnException<T, ApiResponseException>(funcOfTask, async e =>
+            return RetryOnException<T, TException>(funcOfTask, async e =>
             {
-                if (ResponseErrorCode.AuthErrors.Contains(e.ErrorCode))
+                if (e is ApiResponseException apiException && ResponseErrorCode.AuthErrors.Contains(apiException.ErrorCode))
                 {
                     await _loginService.Authenticate();
+                }
+                else
+                {
+                    ExceptionDispatchInfo.Capture(e).Throw();
                 }
             }, defaultValue, cancellationToken, maximumRetries);
         }
@@ -77,6 +82,7 @@ namespace Infra.Communication.Strategy
         {
             while (true)
             {
+                token.ThrowIfCancellationRequested();
                 try
                 {
                     await funcOfTask();

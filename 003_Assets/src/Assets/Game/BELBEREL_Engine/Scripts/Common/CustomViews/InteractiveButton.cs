@@ -61,13 +61,14 @@ namespace Game.Scripts.Game.CustomViews
             }
             else
             {
+                LeanTween.cancel(gameObject);
                 _rectTransform.anchoredPosition = _defaultAnchoredPos;
             }
         }
 
         private float CalculateMoveXPosition(bool isOn)
         {
-            var anchoredPos = _rectTransform.anchoredPosition;
+            var anchoredPos = _defaultAnchoredPos;
 
             return isOn ? anchoredPos.x - _offsetX : anchoredPos.x + _offsetX;
         }

@@ -82,6 +82,7 @@ namespace ColorGarden.Lobby.Views.Popups
                         CoinsRvSystem.CoinsRVAmount).ToString()))
                 {
                     InitRewardRvText();
+                    IsInteractableADsRewardButton = GameManager.instance.IsCoinsRVAvailable(LastUnlockedMapID);
                 }
             }
         }

@@ -107,6 +107,7 @@ namespace ColorGarden.Lobby.Views.Popups
                         _resourcesConfig.AddEnergyPerRV).ToString()))
                 {
                     InitRewardRvText();
+                    IsInteractableADsRewardButton = GameManager.instance.IsEnergyRVAvailable(LastUnlockedMapID);
                 }
             }
         }
