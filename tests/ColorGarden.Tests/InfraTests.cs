@@ -102,8 +102,7 @@ namespace ColorGarden.Tests
         [InlineData(false)]
         public async Task AnOfflineRequestIsRepeatedOnlyWhenAsked(bool repeatOnFailure)
         {
-            var requester = new Requester(new ApiRequestManager(new UriResolver(new CommunicationSettings { BaseUrl = "http://h/api/" }), new Http(),
-                    new JsonFormatter(), new ApiLogger()), new EnableCommunicationConveyorStep(new OnlineAfterFirstCheck()),
+            var requester = new Requester(Manager(new Http()), new EnableCommunicationConveyorStep(new OnlineAfterFirstCheck()),
                 new ExpiredSessionTokenRequestConveyorStep(new GameSession()), new RepeatRequestConveyorStep());
             var call = requester.MakeRequest<object>(new RpcAddress(ServerCommunicator.UserData, "get-user-data", RequestPlacement.Header, HttpMethod.Get),
                 () => new { }, new RequestExecutionParams(repeatOnFailure), Newtonsoft.Json.JsonConvert.SerializeObject, "");
@@ -118,8 +117,7 @@ namespace ColorGarden.Tests
         public async Task RequestsArePlacedAndAddressedAndErrorsMapped()
         {
             var http = new Http();
-            var manager = new ApiRequestManager(new UriResolver(new CommunicationSettings { BaseUrl = "http://h/api/" }),
-                http, new JsonFormatter(), new ApiLogger());
+            var manager = Manager(http);
 
             Func<object, string> json = Newtonsoft.Json.JsonConvert.SerializeObject;
             await manager.Send<object>(new RpcAddress(ServerCommunicator.UserData, "get-user-data", RequestPlacement.Header,
@@ -186,6 +184,9 @@ namespace ColorGarden.Tests
 
             public Task<bool> Authenticate() => Task.FromResult(++Calls > 0 && Succeeds);
         }
+
+        private static ApiRequestManager Manager(IHttpService http)
+            => new ApiRequestManager(new UriResolver(new CommunicationSettings { BaseUrl = "http://h/api/" }), http, new JsonFormatter(), new ApiLogger());
 
         private sealed class OnlineAfterFirstCheck : Core.Network.INetworkStatusMonitor
         {

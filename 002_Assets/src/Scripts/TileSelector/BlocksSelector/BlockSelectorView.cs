@@ -43,10 +43,9 @@ namespace ColorGarden.TileBuilder
             {
                 BlockButton button = Instantiate(_blockButtonPrefab, _blockButtonContainer);
                 int index = buttonsInfos.IndexOf(buttonInfo);
+                button.IsPriceVisible = buttonInfo.Price > 0;
+                button.Price = buttonInfo.Price;
                 button.InitBlockTile(buttonInfo.BlockData, index);
-                button.IsPriceVisible = buttonInfo.Price > 0 || buttonInfo.BlockData.IsVIP;
-                if (!buttonInfo.BlockData.IsVIP)
-                    button.Price = buttonInfo.Price;
                 button.IsCompleted = buttonInfo.IsCompleted;
                 button.Clicked += () =>
                 {

@@ -68,8 +68,9 @@ namespace ColorGarden.Lobby.Views.Popups
         void RewardedVideoAdRewardedEvent(IronSourcePlacement value)
         {
             IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewardedEvent;
-            _rewarded = Application.platform == RuntimePlatform.IPhonePlayer;
-            if (!_rewarded)
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+                _rewarded = true;
+            else
                 OnSubmittedWithAd?.Invoke();
         }
 
