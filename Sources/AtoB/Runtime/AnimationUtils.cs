@@ -11,11 +11,9 @@ namespace Infra.AtoB
         public static IEnumerator EvalueteValue(float duration, System.Action<float> onProgress, System.Action onComplete = null)
         {
             var time = 0f;
-            var q = 0f;
             while (time < duration)
             {
-                q = time / duration;
-                onProgress(q);
+                onProgress(time / duration);
                 time += Time.deltaTime;
                 yield return null;
             }
@@ -48,7 +46,7 @@ namespace Infra.AtoB
             onCompleteAllItems?.Invoke();
             yield return null;
         }
-        public static IEnumerator AnimationProcess(AtoBItem item, BezierSegment biser, MotionData motionData, MonoBehaviour mono, List<bool> coroutinsHolder, System.Action<AtoBItem> onReleaseItem, System.Action onComplete = null, bool reverse = false)
+        public static IEnumerator AnimationProcess(AtoBItem item, BezierSegment segment, MotionData motionData, MonoBehaviour mono, List<bool> coroutinsHolder, System.Action<AtoBItem> onReleaseItem, System.Action onComplete = null, bool reverse = false)
         {
             if (item == null)
             {
@@ -65,7 +63,7 @@ namespace Infra.AtoB
             var scaleStart = Vector3.one * motionData.ScaleStart;
             var scaleEnd = Vector3.one * motionData.ScaleEnd;
 
-            var startRotation = biser.EvaluateRotation(0, 0);
+            var startRotation = segment.EvaluateRotation(0, 0);
 
             yield return mono.StartCoroutine
             (
@@ -81,19 +79,19 @@ namespace Infra.AtoB
 
                         var rotationProgress = motionData.CurveRotationRemap.Evaluate(progress);
                         var xOffsetProgress = motionData.CurveXOffset.Evaluate(progress);
-                        var bizierProgress = motionData.CurveProgressRemap.Evaluate(progress);
+                        var bezierProgress = motionData.CurveProgressRemap.Evaluate(progress);
 
                         item.RotationOffset.localEulerAngles = Vector3.Lerp(randomizedStartAngle, randomizedDestinationAngle, rotationProgress);
 
                         item.BodyHolder.localPosition = Vector3.right * randomizedXOffset * xOffsetProgress;
-                        item.BodyHolder.localScale = Vector3.Lerp(scaleStart, scaleEnd, bizierProgress);
+                        item.BodyHolder.localScale = Vector3.Lerp(scaleStart, scaleEnd, bezierProgress);
 
-                        item.transform.position = biser.EvaluatePosition(bizierProgress);
-                        item.transform.rotation = Quaternion.Lerp(startRotation, biser.EvaluateRotation(bizierProgress, motionData.ProgressRotationOffset), motionData.CurveFallowDirection.Evaluate(bizierProgress));
+                        item.transform.position = segment.EvaluatePosition(bezierProgress);
+                        item.transform.rotation = Quaternion.Lerp(startRotation, segment.EvaluateRotation(bezierProgress, motionData.ProgressRotationOffset), motionData.CurveFallowDirection.Evaluate(bezierProgress));
 
                         if (Application.isEditor)
                         {
-                            DebugDrawBiser(biser, DEBUG_DRAW_BEZIER_STEPS);
+                            DebugDrawBezier(segment, DEBUG_DRAW_BEZIER_STEPS);
                             Debug.Log("item.BodyHolder.localPosition" + item.BodyHolder.localPosition);
                             Debug.Log("item.BodyHolder.localScale" + item.BodyHolder.localScale);
                             Debug.Log("item.RotationOffset.localEulerAngles" + item.RotationOffset.localEulerAngles);
@@ -111,16 +109,16 @@ namespace Infra.AtoB
             onComplete?.Invoke();
         }
 
-        static void DebugDrawBiser(BezierSegment biser, int steps)
+        static void DebugDrawBezier(BezierSegment segment, int steps)
         {
-            Debug.DrawLine(biser.PointA.Point, biser.PointA.Tangent, Color.green);
-            Debug.DrawLine(biser.PointB.Point, biser.PointB.Tangent, Color.green);
+            Debug.DrawLine(segment.PointA.Point, segment.PointA.Tangent, Color.green);
+            Debug.DrawLine(segment.PointB.Point, segment.PointB.Tangent, Color.green);
 
-            var oldPoint = biser.PointA.Point;
+            var oldPoint = segment.PointA.Point;
 
             for (int i = 1; i <= steps; i++)
             {
-                var newPoint = biser.EvaluatePosition((float)i / steps);
+                var newPoint = segment.EvaluatePosition((float)i / steps);
                 Debug.DrawLine(oldPoint, newPoint, Color.blue);
                 oldPoint = newPoint;
             }

@@ -14,7 +14,7 @@ namespace Infra.AtoB
         private MonoBehaviour _context;
         private object _atobData;
         private AtoBConfiguration _configuration;
-        private MotionData DfaultMotion = new MotionData();
+        private MotionData _defaultMotion = new MotionData();
         private List<AtoBItem> _allItems = new List<AtoBItem>();
 
         public AtoBController(AtoBConfiguration configuration, ControllerFactory controllerFactory)
@@ -25,8 +25,8 @@ namespace Infra.AtoB
 
         protected override void OnStart()
         {
-            GameObject _contextGO = new GameObject(ControllerName + "ContextGameObject");
-            _context = _contextGO.AddComponent<ContextBehavior>();
+            GameObject contextGameObject = new GameObject(ControllerName + "ContextGameObject");
+            _context = contextGameObject.AddComponent<ContextBehavior>();
 
             AtoBDataExtended dataEx = _atobData as AtoBDataExtended;
             AtoBDataBase dataBase = _atobData as AtoBDataBase;
@@ -111,7 +111,7 @@ namespace Infra.AtoB
                     ReleaseItem(item);
                 }
             }
-            DfaultMotion = null;
+            _defaultMotion = null;
             GameObject.Destroy(_context.gameObject);
 
             _atobData = null;
@@ -153,7 +153,7 @@ namespace Infra.AtoB
         private void AnimateItems(List<AtoBItem> items, BezierSegment segment, MotionData motion = null, bool reverse = false, Action onCompleteItem = null)
         {
             _allItems.AddRange(items);
-            _context.StartCoroutine(AnimationUtils.StartAnimationProcesses(items, segment, motion == null ? DfaultMotion : motion, _context, ReleaseItem, reverse, onCompleteItem, StopAnimation));
+            _context.StartCoroutine(AnimationUtils.StartAnimationProcesses(items, segment, motion == null ? _defaultMotion : motion, _context, ReleaseItem, reverse, onCompleteItem, StopAnimation));
         }
     }
 }

@@ -41,9 +41,7 @@ namespace Infra.AtoB
             var p01 = Vector3.LerpUnclamped(p0, p1, progress);
             var p12 = Vector3.LerpUnclamped(p1, p2, progress);
 
-            var b = Vector3.LerpUnclamped(p01, p12, progress);
-
-            return b;
+            return Vector3.LerpUnclamped(p01, p12, progress);
         }
     }
 
