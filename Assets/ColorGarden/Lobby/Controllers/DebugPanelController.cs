@@ -115,9 +115,9 @@ namespace ColorGarden.Lobby.Controllers
 
         private void DebugPanelOnCoinsButtonClicked()
         {
-            var updateCoinsAmount = _gameManger.GetPaidCoins();
-            updateCoinsAmount.Amount += CoinsDebugAmount;
-            _topPanel.UpdateCoinsAmount(updateCoinsAmount.Amount);
+            var paidCoins = _gameManger.GetPaidCoins();
+            paidCoins.Amount += CoinsDebugAmount;
+            _topPanel.UpdateCoinsAmount(paidCoins.Amount);
         }
 
         private void DebugPanelOnVipButtonClicked()

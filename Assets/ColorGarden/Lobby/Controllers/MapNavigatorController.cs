@@ -85,9 +85,9 @@ namespace ColorGarden.Lobby.Controllers
                 };
             }
             
-            var gameData = _gameLogicView.GameModel.CurrentMapData;
+            var currentMapData = _gameLogicView.GameModel.CurrentMapData;
             var allMaps = _gameLogicView.GameModel.GameData.maps;
-            var firstMap = gameData != null ? allMaps.FirstOrDefault(m => m.id == gameData.Name) : allMaps.First();
+            var firstMap = currentMapData != null ? allMaps.FirstOrDefault(m => m.id == currentMapData.Name) : allMaps.First();
             
             if (firstMap == null)
             {

@@ -97,11 +97,11 @@ namespace ColorGarden.Lobby.Controllers
                     break;
             }
 
-            var ataData = _topPanelView.PrepareDataToAnimate(movingPrefab, _currentPurchasedInfo.ParticlesCount, _currentPurchasedInfo.CurrentPurchaseType);
-            ataData.onCompleteItem = OnOnePeaceOfRewardReachTarget;
-            ataData.onCompleteAllItems = OnAtoBCompleted;
+            var atoBData = _topPanelView.PrepareDataToAnimate(movingPrefab, _currentPurchasedInfo.ParticlesCount, _currentPurchasedInfo.CurrentPurchaseType);
+            atoBData.onCompleteItem = OnOnePeaceOfRewardReachTarget;
+            atoBData.onCompleteAllItems = OnAtoBCompleted;
 
-            await CreateAndAddController<AtoBController>(ataData);
+            await CreateAndAddController<AtoBController>(atoBData);
         }
 
         private void OnAtoBCompleted()

@@ -35,8 +35,8 @@ namespace ColorGarden.Lobby.Views.Popups
 		{
 			_animator.SetTrigger(OpenPopupAnimationTrigger);
 
-			var soundTag = $"NewBoardUnlock_{UnityEngine.Random.Range(0, 1)}";
-			_viewAudioManager.PlaySound(soundTag, SoundTag, PlayType.PartSound, false);
+			var soundName = $"NewBoardUnlock_{UnityEngine.Random.Range(0, 1)}";
+			_viewAudioManager.PlaySound(soundName, SoundTag, PlayType.PartSound, false);
 		}
 
 		public void HandleMapUnlockAnimationCompleted()
