@@ -21,7 +21,7 @@ namespace ColorGarden.Lobby.Controllers
         {
             foreach (var vipPopupEventDispatcher in _vipPopupEventDispatchers)
             {
-                vipPopupEventDispatcher.VipPopupShown += TopPanelViewOnShowVipPopup;
+                vipPopupEventDispatcher.VipPopupShown += VipPopupEventDispatcherOnVipPopupShown;
             }
         }
 
@@ -29,11 +29,11 @@ namespace ColorGarden.Lobby.Controllers
         {
             foreach (var vipPopupEventDispatcher in _vipPopupEventDispatchers)
             {
-                vipPopupEventDispatcher.VipPopupShown -= TopPanelViewOnShowVipPopup;
+                vipPopupEventDispatcher.VipPopupShown -= VipPopupEventDispatcherOnVipPopupShown;
             }
         }
 
-        private void TopPanelViewOnShowVipPopup(string triggeredBy)
+        private void VipPopupEventDispatcherOnVipPopupShown(string triggeredBy)
         {
             CreateAndAddController<VipPopupController>(triggeredBy);
         }
