@@ -36,7 +36,7 @@ namespace ColorGarden.Lobby.Views.Popups
 		public int EnergyCap => int.Parse(_energyCapTI.text);
 		public int InitHarvestingPerMin => int.Parse(_initHarvestingPerMinTI.text);
 		public int HarvestingPerStar => int.Parse(_harvestingPerStarTI.text);
-		public float HarvestingOfflineRateTi => float.Parse(_harvestingOfflineRateTi.text);
+		public float HarvestingOfflineRate => float.Parse(_harvestingOfflineRateTi.text);
 		public float HarvestingRewardPeriod => float.Parse(_harvestingPerDayPeriod.text);
 		public float HarvestingUpdateUI => float.Parse(_harvestingUpdateUITI.text);
 		public int StartNewUserCoins => int.Parse(_startNewUserCoinsTI.text);
