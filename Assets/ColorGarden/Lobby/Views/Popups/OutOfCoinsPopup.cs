@@ -79,7 +79,7 @@ namespace ColorGarden.Lobby.Views.Popups
             else
             {
                 if (!_rewardRVLabel.text.Equals(string.Format(RewardRVTxtFormat,
-                        CoinsRvSystem.CoinsRVAmount).ToString()))
+                        CoinsRvSystem.CoinsRVAmount)))
                 {
                     InitRewardRvText();
                     IsInteractableADsRewardButton = GameManager.instance.IsCoinsRVAvailable(LastUnlockedMapID);

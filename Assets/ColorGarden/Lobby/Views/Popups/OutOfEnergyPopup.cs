@@ -104,7 +104,7 @@ namespace ColorGarden.Lobby.Views.Popups
             else
             {
                 if (!_rewardRVLabel.text.Equals(string.Format(RewardRVTxtFormat,
-                        _resourcesConfig.AddEnergyPerRV).ToString()))
+                        _resourcesConfig.AddEnergyPerRV)))
                 {
                     InitRewardRvText();
                     IsInteractableADsRewardButton = GameManager.instance.IsEnergyRVAvailable(LastUnlockedMapID);
