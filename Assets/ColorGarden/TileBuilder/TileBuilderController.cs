@@ -299,14 +299,14 @@ namespace ColorGarden.TileBuilder
         
         private void OnBlockClicked(DraggbleObject dragObj)
         {
-            TileBlockView blocko = dragObj as TileBlockView;
-            if (!TryToBuyDecoration(blocko))
+            TileBlockView tileBlock = dragObj as TileBlockView;
+            if (!TryToBuyDecoration(tileBlock))
             {
                 ShowOutOfCoinsPopup();
                 return;
             }
 
-            var isColored =  blocko.ColorIt();
+            var isColored =  tileBlock.ColorIt();
 
             if (isColored)
             {
@@ -316,16 +316,16 @@ namespace ColorGarden.TileBuilder
             _isColored = true;
             _gameModel.CurrentTiles--;
 
-            if (BlockManager.instance.ReduceRequirementOfType(blocko.Id, blocko.Coord.y))
+            if (BlockManager.instance.ReduceRequirementOfType(tileBlock.Id, tileBlock.Coord.y))
             {
-                DispatchDivingEvent(new BlockCompletedEvent(blocko.Id));// we need go to the next tile of real tile selector
+                DispatchDivingEvent(new BlockCompletedEvent(tileBlock.Id));// we need go to the next tile of real tile selector
             }
 
             UpdateLevelRow();
-            CheckUserBenefitsAfterColoring(blocko);
+            CheckUserBenefitsAfterColoring(tileBlock);
 
             CheckLevelComplete();
-            SaveBlock(blocko);
+            SaveBlock(tileBlock);
             
             _tileProgressView.SetStarsProgress(_gameModel.CalculateStarProgression());
         }
@@ -361,14 +361,14 @@ namespace ColorGarden.TileBuilder
 
         private bool TryToBuyDecoration(float price)
         {
-            double fCalc = GameManager.instance.GetPaidCoinsAmount() - price;
+            double coinsLeft = GameManager.instance.GetPaidCoinsAmount() - price;
 
-            if (fCalc < 0)
+            if (coinsLeft < 0)
             {
                 return false;
             }
 
-            GameManager.instance.UpdateCoinsAmount(fCalc);
+            GameManager.instance.UpdateCoinsAmount(coinsLeft);
             TopPanelView.instance.UpdateCoinsAmount(GameManager.instance.GetPaidCoinsAmount());
             return true;
         }
