@@ -40,9 +40,9 @@ namespace ColorGarden
             }
         }
         
-        private async Task ShowTileBuilder(LobbyResult resultResult)
+        private async Task ShowTileBuilder(LobbyResult lobbyResult)
         {
-            var data = new TileBuilderData(resultResult.Coords, resultResult.SpendEnergy);
+            var data = new TileBuilderData(lobbyResult.Coords, lobbyResult.SpendEnergy);
             OperationResult<TileBuilderResult> result = await this.CreateAndAddController<TileBuilderController, TileBuilderResult>(data);
             if (result.IsCompleted && !StopToken.IsCancellationRequested)
             {

@@ -50,9 +50,9 @@ namespace ColorGarden.Initialization
                 ProcessLoadResult(loadResult.Result);
         }
 
-        private void ProcessLoadResult(LoadResult loadResultResult)
+        private void ProcessLoadResult(LoadResult loadResult)
         {
-            CreateAndStart<GameRootController>(loadResultResult);
+            CreateAndStart<GameRootController>(loadResult);
         }
 
         protected override void OnStop()
