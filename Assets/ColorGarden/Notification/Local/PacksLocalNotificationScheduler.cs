@@ -165,10 +165,10 @@ namespace ColorGarden.Notification.Local
 				return message.Message;
 			}
 
-			var title = string.Format(message.Message, maxEnergyAmount, emojiCode);
-			Log.Trace("message body: " + title);
+			var body = string.Format(message.Message, maxEnergyAmount, emojiCode);
+			Log.Trace("message body: " + body);
 
-			return title;
+			return body;
 		}
 	}
 }
