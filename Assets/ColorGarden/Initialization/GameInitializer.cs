@@ -44,8 +44,7 @@ namespace ColorGarden.Initialization
 
         private void InitializeLogging()
         {
-            var initializer = new LoggingInitializer(_loggerConfiguration);
-            initializer.Initialize(_logGroups);
+            new LoggingInitializer(_loggerConfiguration).Initialize(_logGroups);
         }
     }
 }

@@ -418,8 +418,7 @@ namespace ColorGarden.TileBuilder
         {
             if (_gameModel.CurrentLevelState != null)
             {
-                int starsEarned = _gameModel.CurrentLevelState.EarnedStars;
-                _gameUiManager.UpdateTopPanelStars(starsEarned);
+                _gameUiManager.UpdateTopPanelStars(_gameModel.CurrentLevelState.EarnedStars);
             }
             //do not need to call SaveUserData since we already set these values in the model
             _userModel.AddStars(1);

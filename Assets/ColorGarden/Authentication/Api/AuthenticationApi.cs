@@ -78,8 +78,7 @@ namespace ColorGarden.Authentication.Api
         private string FormatTimeZone(TimeZoneInfo timeZone)
         {
             var offset = timeZone.BaseUtcOffset;
-            var str = (offset.Hours < 0 ? "UTC-" : "UTC+") + offset.ToString("hh\\:mm");
-            return str;
+            return (offset.Hours < 0 ? "UTC-" : "UTC+") + offset.ToString("hh\\:mm");
         }
     }
 }
