@@ -128,7 +128,7 @@ namespace ColorGarden.TileBuilder
                 //check if this block is complete
                 bool isComplete = BlockManager.instance.IsCompletedBlock(blockData.Id, height);
 
-                long price = height >= 2 ? _tileData.DecorationCost : 0;
+                long price = height >= TileMapData.DECORATION_HEIGHT ? _tileData.DecorationCost : 0;
                 
                 buttons.Add(new BlockButtonInfo
                 {

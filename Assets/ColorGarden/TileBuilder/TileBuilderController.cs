@@ -204,7 +204,7 @@ namespace ColorGarden.TileBuilder
         {
             if (_gameModel.CurrentTiles == 0)
             {
-                if (_gameModel.CurrentYHeight == 2)
+                if (_gameModel.CurrentYHeight == TileMapData.DECORATION_HEIGHT)
                 {
                     BaseLevelFinished();
                 }
@@ -346,7 +346,7 @@ namespace ColorGarden.TileBuilder
 
         private bool TryToBuyDecoration(TileBlockView tileBlockView)
         {
-            if (tileBlockView.DecorationLevel >= 2)
+            if (tileBlockView.DecorationLevel >= TileMapData.DECORATION_HEIGHT)
             {
                 bool isDecorationBought = TryToBuyDecoration(_gameModel.CurrenLevelData.DecorationCost);
                 if (isDecorationBought)
@@ -384,14 +384,14 @@ namespace ColorGarden.TileBuilder
 
         private void CheckUserBenefitsAfterColoring(TileBlockView tileBlockView)
         {
-            if (_gameModel.CurrentTiles == 0 && _gameModel.CurrentYHeight == 2 && _gameModel.CurrentLevelState.EarnedStars == 0)
+            if (_gameModel.CurrentTiles == 0 && _gameModel.CurrentYHeight == TileMapData.DECORATION_HEIGHT && _gameModel.CurrentLevelState.EarnedStars == 0)
             {
                 _gameLogicView.TriggerStarsPrizeReach(prizeAmount: 1, tileBlockView);
                 _audioManager.PlaySound("FlyingStar", "TileBuilder", PlayType.Global, isLooped: false);
                 _gameModel.UpdateEarnedStarsAndHarvesting(1);
                 _earnedStarsPerPlaySession++;
             }
-            else if (_gameModel.CurrentYHeight == 2 && _gameModel.IsHalfOfRowAlreadyCompleted() && _gameModel.CurrentLevelState.EarnedStars == 1)
+            else if (_gameModel.CurrentYHeight == TileMapData.DECORATION_HEIGHT && _gameModel.IsHalfOfRowAlreadyCompleted() && _gameModel.CurrentLevelState.EarnedStars == 1)
             {
                 _gameLogicView.TriggerStarsPrizeReach(prizeAmount: 1, tileBlockView);
                 _audioManager.PlaySound("FlyingStar", "TileBuilder", PlayType.Global, isLooped: false);
