@@ -18,8 +18,7 @@ namespace Game.BELBEREL_Engine.Scripts.EtoE2Migration
             var wrapper = JsonUtil.Deserialize<FromJsonTransition>(FromJson.text);
             foreach (var item in wrapper._blocks)
             {
-                var x = item.Value;
-                BlockList.Add(x);
+                BlockList.Add(item.Value);
             }
         }
 
