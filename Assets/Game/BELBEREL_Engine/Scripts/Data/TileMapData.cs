@@ -85,10 +85,10 @@ namespace Game.BELBEREL_Engine.Scripts.Data
             SetBlockId(id, coordinate.x, coordinate.y, coordinate.z);
         }
 
-        public void SetBlockId(int id, int x, int z, int y)
+        public void SetBlockId(int id, int x, int y, int z)
         {
-            if (_blocks[x, z, y] == null) _blocks[x, z, y] = new BlockPlacementData(y);
-            _blocks[x, z, y].Id = id;
+            if (_blocks[x, y, z] == null) _blocks[x, y, z] = new BlockPlacementData(z);
+            _blocks[x, y, z].Id = id;
         }
 
         public static TileMapData GenerateNewTile(int width, int depth, int height, int defaultBlock = 1)
