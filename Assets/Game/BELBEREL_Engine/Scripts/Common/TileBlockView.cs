@@ -93,7 +93,7 @@ namespace Game.BELBEREL_Engine.Scripts.Common
             if (DecorationLevel != 0)
             {
                 _raycastImage.sprite =
-                    _blockData.Size == 0 ? BlockManager.instance.EmptyTile : BlockManager.instance.Empty2x2Tile;
+                    _blockData.Size == Data.Types.BlockSizeType.OneByOne ? BlockManager.instance.EmptyTile : BlockManager.instance.Empty2x2Tile;
                 _raycastImage.gameObject.SetActive(false);
             }
         }
@@ -101,7 +101,7 @@ namespace Game.BELBEREL_Engine.Scripts.Common
         private void ShowUncolored()
         {
             _raycastImage.sprite = _tileImage.sprite =
-                (byte) _blockData.Size == 0 ? BlockManager.instance.EmptyTile : BlockManager.instance.Empty2x2Tile;
+                _blockData.Size == Data.Types.BlockSizeType.OneByOne ? BlockManager.instance.EmptyTile : BlockManager.instance.Empty2x2Tile;
 
             _tileImage.SetNativeSize();
             _raycastImage.gameObject.SetActive(true);
