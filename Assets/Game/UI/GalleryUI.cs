@@ -106,11 +106,11 @@ public class GalleryUI : MonoSingleton<GalleryUI>, IGalleryView, IVipPopupEvent
             
             var list = compareKeys.ToList();
             list.Sort(new TileComparer());
-            foreach (var i in list)
+            foreach (var compareKey in list)
             {
-                TileMapData t = mapData._tiles[i.Coords.x, i.Coords.y];
+                TileMapData tileData = mapData._tiles[compareKey.Coords.x, compareKey.Coords.y];
                 
-                LevelButton tile = CreateTile(t, i.Coords, mapData.Name);
+                LevelButton tile = CreateTile(tileData, compareKey.Coords, mapData.Name);
                 _allTiles.Add(tile);
 
                 yield return new WaitForSecondsRealtime(TimeBetweenTileCreation);
