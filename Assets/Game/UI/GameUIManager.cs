@@ -175,9 +175,9 @@ public class GameUIManager : MonoSingleton<GameUIManager>, IGameUIManager
     [ContextMenu("DO")]
     public void Do()
     {
-        var pr = PlayerProgression.GetPlayerProgress();
-        pr.GameWealth.PaidCoins.LastAccumulationCoinsDate -= TimeSpan.FromHours(2);
-        Debug.LogError(pr.GameWealth.PaidCoins.LastAccumulationCoinsDate);
+        var progress = PlayerProgression.GetPlayerProgress();
+        progress.GameWealth.PaidCoins.LastAccumulationCoinsDate -= TimeSpan.FromHours(2);
+        Debug.LogError(progress.GameWealth.PaidCoins.LastAccumulationCoinsDate);
         PlayerProgression.SavePlayerProgress();
     }
 
