@@ -198,12 +198,12 @@ namespace Assets.Scripts
         }
 
         // The callers only count up and set the next date: the day's limit lapses here.
-        private static MapRVProgress GetRV(Dictionary<string, MapRVProgress> maps, string mapId)
+        private static MapRVProgress GetRV(Dictionary<string, MapRVProgress> progressByMap, string mapId)
         {
-            if (!maps.TryGetValue(mapId, out var rv))
+            if (!progressByMap.TryGetValue(mapId, out var rv))
             {
                 rv = new MapRVProgress();
-                maps[mapId] = rv;
+                progressByMap[mapId] = rv;
             }
 
             if (rv.NextDate != DateTime.MinValue && DateTime.Now >= rv.NextDate)
