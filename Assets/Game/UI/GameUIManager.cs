@@ -118,11 +118,11 @@ public class GameUIManager : MonoSingleton<GameUIManager>, IGameUIManager
         appearanceObj.gameObject.SetActive(true);
         appearanceObj.Show(true);
 
-        yield return new WaitForSecondsRealTime(1.6f);
+        yield return new WaitForSecondsRealtime(1.6f);
 
         appearanceObj.Show(false);
 
-        yield return new WaitForSecondsRealTime(1.0f);
+        yield return new WaitForSecondsRealtime(1.0f);
 
         appearanceObj.gameObject.SetActive(false);
     }
@@ -152,7 +152,7 @@ public class GameUIManager : MonoSingleton<GameUIManager>, IGameUIManager
 
     private IEnumerator DelayedShowGameUI()
     {
-        yield return new WaitForSecondsRealTime(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
         
         _levelUpTextAppearance.Show(false);
     }

@@ -207,7 +207,7 @@ namespace Game.BELBEREL_Engine.Scripts.Common
         System.Collections.IEnumerator DelayedAppearance()
         {
             yield return new WaitUntil(() => _isInitialized);
-            yield return new WaitForSecondsRealTime((Coord.x + Coord.z) * 0.03f);
+            yield return new WaitForSecondsRealtime((Coord.x + Coord.z) * 0.03f);
             LeanTween.scale(gameObject, Vector3.one, 0.5f).setEaseOutExpo();
         }
 
